@@ -2394,7 +2394,7 @@ namespace ParsecClient
                     // The default report sorts by damage done.
                     ddlRaidReportType.SelectedValue = "cbiDamageDone";
                 }
-                else if (!ddlRaidReportType.Items.Contains(selectedName))
+                else if (!ddlRaidReportType.Items.OfType<ComboBoxItem>().Any(x => x.Name == selectedName))
                 {
                     //set default since selected key doesn't exist
                     ddlRaidReportType.SelectedValue = "cbiDamageDone";

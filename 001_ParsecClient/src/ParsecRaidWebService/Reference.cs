@@ -205,6 +205,40 @@ namespace ParsecClient.ParsecRaidWebService {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://RaidService.example/")]
+    public class SyncRaidStatsResponseBody {
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
+        public ParsecClient.ParsecRaidWebService.ParsecRaidResponse SyncRaidStatsResult;
+        
+        public SyncRaidStatsResponseBody() {
+        }
+        
+        public SyncRaidStatsResponseBody(ParsecClient.ParsecRaidWebService.ParsecRaidResponse SyncRaidStatsResult) {
+            this.SyncRaidStatsResult = SyncRaidStatsResult;
+        }
+    }
+    
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
+    public class GetRaidStatsRequest {
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Name="GetRaidStats", Namespace="http://RaidService.example/", Order=0)]
+        public ParsecClient.ParsecRaidWebService.GetRaidStatsRequestBody Body;
+        
+        public GetRaidStatsRequest() {
+        }
+        
+        public GetRaidStatsRequest(ParsecClient.ParsecRaidWebService.GetRaidStatsRequestBody Body) {
+            this.Body = Body;
+        }
+    }
+    
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://RaidService.example/")]
     public class GetRaidStatsRequestBody {
         
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
@@ -215,6 +249,23 @@ namespace ParsecClient.ParsecRaidWebService {
         
         public GetRaidStatsRequestBody(ParsecClient.ParsecRaidWebService.ParsecRaidParameters p) {
             this.p = p;
+        }
+    }
+    
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
+    public class GetRaidStatsResponse {
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Name="GetRaidStatsResponse", Namespace="http://RaidService.example/", Order=0)]
+        public ParsecClient.ParsecRaidWebService.GetRaidStatsResponseBody Body;
+        
+        public GetRaidStatsResponse() {
+        }
+        
+        public GetRaidStatsResponse(ParsecClient.ParsecRaidWebService.GetRaidStatsResponseBody Body) {
+            this.Body = Body;
         }
     }
     
@@ -232,6 +283,23 @@ namespace ParsecClient.ParsecRaidWebService {
         
         public GetRaidStatsResponseBody(ParsecClient.ParsecRaidWebService.ParsecRaidResponse GetRaidStatsResult) {
             this.GetRaidStatsResult = GetRaidStatsResult;
+        }
+    }
+    
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
+    public class TestConnectionRequest {
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Name="TestConnection", Namespace="http://RaidService.example/", Order=0)]
+        public ParsecClient.ParsecRaidWebService.TestConnectionRequestBody Body;
+        
+        public TestConnectionRequest() {
+        }
+        
+        public TestConnectionRequest(ParsecClient.ParsecRaidWebService.TestConnectionRequestBody Body) {
+            this.Body = Body;
         }
     }
     
@@ -272,6 +340,23 @@ namespace ParsecClient.ParsecRaidWebService {
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://RaidService.example/")]
+    public class TestConnectionResponseBody {
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
+        public ParsecClient.ParsecRaidWebService.ParsecRaidResponse TestConnectionResult;
+        
+        public TestConnectionResponseBody() {
+        }
+        
+        public TestConnectionResponseBody(ParsecClient.ParsecRaidWebService.ParsecRaidResponse TestConnectionResult) {
+            this.TestConnectionResult = TestConnectionResult;
+        }
+    }
+    
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class DisconnectRequest {
         
@@ -289,6 +374,23 @@ namespace ParsecClient.ParsecRaidWebService {
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://RaidService.example/")]
+    public class DisconnectRequestBody {
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
+        public ParsecClient.ParsecRaidWebService.ParsecRaidParameters p;
+        
+        public DisconnectRequestBody() {
+        }
+        
+        public DisconnectRequestBody(ParsecClient.ParsecRaidWebService.ParsecRaidParameters p) {
+            this.p = p;
+        }
+    }
+    
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class DisconnectResponse {
         
@@ -299,6 +401,40 @@ namespace ParsecClient.ParsecRaidWebService {
         }
         
         public DisconnectResponse(ParsecClient.ParsecRaidWebService.DisconnectResponseBody Body) {
+            this.Body = Body;
+        }
+    }
+    
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://RaidService.example/")]
+    public class DisconnectResponseBody {
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
+        public ParsecClient.ParsecRaidWebService.ParsecRaidResponse DisconnectResult;
+        
+        public DisconnectResponseBody() {
+        }
+        
+        public DisconnectResponseBody(ParsecClient.ParsecRaidWebService.ParsecRaidResponse DisconnectResult) {
+            this.DisconnectResult = DisconnectResult;
+        }
+    }
+    
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
+    public class RequestRaidGroupRequest {
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Name="RequestRaidGroup", Namespace="http://RaidService.example/", Order=0)]
+        public ParsecClient.ParsecRaidWebService.RequestRaidGroupRequestBody Body;
+        
+        public RequestRaidGroupRequest() {
+        }
+        
+        public RequestRaidGroupRequest(ParsecClient.ParsecRaidWebService.RequestRaidGroupRequestBody Body) {
             this.Body = Body;
         }
     }
@@ -341,6 +477,40 @@ namespace ParsecClient.ParsecRaidWebService {
         }
         
         public RequestRaidGroupResponse(ParsecClient.ParsecRaidWebService.RequestRaidGroupResponseBody Body) {
+            this.Body = Body;
+        }
+    }
+    
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://RaidService.example/")]
+    public class RequestRaidGroupResponseBody {
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
+        public ParsecClient.ParsecRaidWebService.ParsecRaidGroupResponse RequestRaidGroupResult;
+        
+        public RequestRaidGroupResponseBody() {
+        }
+        
+        public RequestRaidGroupResponseBody(ParsecClient.ParsecRaidWebService.ParsecRaidGroupResponse RequestRaidGroupResult) {
+            this.RequestRaidGroupResult = RequestRaidGroupResult;
+        }
+    }
+    
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
+    public class DeleteRaidGroupRequest {
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Name="DeleteRaidGroup", Namespace="http://RaidService.example/", Order=0)]
+        public ParsecClient.ParsecRaidWebService.DeleteRaidGroupRequestBody Body;
+        
+        public DeleteRaidGroupRequest() {
+        }
+        
+        public DeleteRaidGroupRequest(ParsecClient.ParsecRaidWebService.DeleteRaidGroupRequestBody Body) {
             this.Body = Body;
         }
     }
