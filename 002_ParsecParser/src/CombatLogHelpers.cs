@@ -13,11 +13,10 @@ namespace ParsecParser
         /// </summary>
         public static string DigitsOrLetters = "^[a-zA-Z0-9]*$";
         /// <summary>
-        /// The pattern requires at least one character and a final letter or digit. Spaces can
-        /// appear inside but not at the end, so an empty string fails here but passes
-        /// DigitsOrLetters.
+        /// The pattern requires a letter or digit first and last. Spaces can appear inside but
+        /// not at the start or end, so an empty string fails here but passes DigitsOrLetters.
         /// </summary>
-        public static string DigitsOrLettersOrSpaces = "^[a-zA-Z0-9]*[a-zA-Z0-9 ]*[a-zA-Z0-9]$";
+        public static string DigitsOrLettersOrSpaces = "^[a-zA-Z0-9]([a-zA-Z0-9 ]*[a-zA-Z0-9])?$";
 
         public static bool ContainsString(this string s1, string s2, bool skipHtml)
         {
