@@ -94,8 +94,7 @@ namespace ParsecClient
                 }
                 else
                 {
-                    var appDataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-                    path = Path.Combine(appDataPath, "Parsec");
+                    path = ParsecClient.Classes.Logger.DataFolder;
                     if (!Directory.Exists(path))
                     {
                         Directory.CreateDirectory(path);
