@@ -145,7 +145,7 @@ namespace ParsecParser
                 // An enter-combat event from this player begins a fight. If it falls inside the
                 // re-entry window, the previous fight continues, so a short drop does not split
                 // one fight in two.
-                if (ev.Source.IsThisPlayer && ev.EffectName.EntityId == 836045448945489){
+                if (ev.Source.IsThisPlayer && ev.EffectName != null && ev.EffectName.EntityId == 836045448945489){
                     var isInreEntryWindow = (FloatingEndCombatTime.HasValue && ev.TimeStamp <= FloatingEndCombatTime.Value);
                     if (!isInreEntryWindow) {
                         // Fights are numbered from 1, so index 0 means no earlier fight needs
@@ -177,20 +177,20 @@ namespace ParsecParser
                 // CalculateEffectiveHeal treats heals while guarded.
                 if (ev.Target.IsThisPlayer && ev.EffectType.EntityId == 836045448945477)
                 {
-                    if (CombatLogHelpers.EffectIsGuard(ev.EffectName))
+                    if (ev.EffectName != null && CombatLogHelpers.EffectIsGuard(ev.EffectName))
                     {
                         IsGuarded = true;
                     }
                 }
                 if (ev.Target.IsThisPlayer && ev.EffectType.EntityId == 836045448945478)
                 {
-                    if (CombatLogHelpers.EffectIsGuard(ev.EffectName))
+                    if (ev.EffectName != null && CombatLogHelpers.EffectIsGuard(ev.EffectName))
                     {
                         IsGuarded = false;
                     }
                 }
 
-                if (ev.EffectName.EntityId == 836045448945500)
+                if (ev.EffectName != null && ev.EffectName.EntityId == 836045448945500)
                 {
                     ev.EffectiveHeal = CombatLogHelpers.CalculateEffectiveHeal(ev.Ability,ev.Value,ev.Threat, IsGuarded);
                 }
@@ -254,7 +254,7 @@ namespace ParsecParser
                     }
 
 
-                    if (ev.Target.IsThisPlayer){
+                    if (ev.Target.IsThisPlayer && ev.EffectName != null){
                         // Exit-type events on this player set a provisional end. Inside an open
                         // ignore window the end stays at that window's close; otherwise a new
                         // one-second window starts from this event.

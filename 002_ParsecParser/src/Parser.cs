@@ -70,8 +70,8 @@ namespace ParsecParser
                 Threat = match.Groups["threat"].Success ? int.Parse(match.Groups["threat"].Value, CultureInfo.InvariantCulture) : 0
             };
 
-            // The effect fields are read unguarded by CombatLog, so a line without them is
-            // malformed.
+            // A line without the effect fields is malformed; CombatLog also reads the effect type
+            // unguarded.
             if (ev.EffectType == null || ev.EffectName == null)
             {
                 return null;

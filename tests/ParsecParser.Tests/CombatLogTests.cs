@@ -49,5 +49,23 @@ namespace ParsecParser.Tests
             Assert.True(second.IsPvpFight);
             Assert.Equal(1830 + 800, log.LogStatistics.DamageOut);
         }
+
+        [Fact]
+        public void AnEventWithoutEffectNameGetsTheFightIndexButStaysOutOfTheFight()
+        {
+            var log = new CombatLog(new Parser(), ParserTests.FileName);
+            log.AddLines(ParserTests.SampleLines.Take(2).ToList());
+            var tarra = new CombatLogParticipant("Tarra", 0, 0, true);
+            var ev = log.AddEvent(new CombatLogEvent
+            {
+                TimeStamp = log.CurrentLogDate.AddSeconds(1),
+                Source = tarra,
+                Target = tarra,
+                EffectType = new CombatLogEntity("ApplyEffect", 836045448945477)
+            });
+
+            Assert.Equal(1, ev.FightIndex);
+            Assert.DoesNotContain(ev, log.Fights[1].Events);
+        }
     }
 }
