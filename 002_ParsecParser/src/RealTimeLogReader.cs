@@ -40,6 +40,7 @@ namespace ParsecParser
         bool IsWatchingFile;
         bool IsWatchingFolder;
         bool IsPolling;
+        int IsTicking;
         
         public event EventHandler<OnLogUpdatedEventArgs> LogUpdated;
         public event EventHandler<OnNewLogCreatedEventArgs> NewLogCreated;
@@ -123,7 +124,6 @@ namespace ParsecParser
 
         public void StartWatchingFolder()
         {
-            IsWatchingFolder = true;
             if (string.IsNullOrEmpty(FolderPath))
             {
                 throw new ArgumentException("FolderPath cannot be null");
@@ -132,6 +132,7 @@ namespace ParsecParser
             {
                 throw new ArgumentException("Folder does not exist"); 
             }
+            IsWatchingFolder = true;
             // A timer is started only when none is running; StartPolling does nothing while
             // IsPolling is set.
             if (PollTimer == null || !IsWatchingFile){
@@ -141,7 +142,6 @@ namespace ParsecParser
 
         public void StartWatchingFile()
         {
-            IsWatchingFile = true;
             if (string.IsNullOrEmpty(FileName))
             {
                 throw new ArgumentException("FileName cannot be null");
@@ -150,6 +150,7 @@ namespace ParsecParser
             {
                 throw new ArgumentException("File does not exist"); 
             }
+            IsWatchingFile = true;
             if (PollTimer == null || !IsWatchingFolder)
             {
                 StartPolling();
@@ -222,15 +223,21 @@ namespace ParsecParser
         }
 
         /// <summary>
-        /// Runs on a timer thread. Errors go to the Error event; with no subscriber the exception
-        /// is rethrown on that thread.
+        /// Runs on a timer thread; a tick that comes while the last one still runs is skipped, so
+        /// the reader is used by one tick at a time. Errors go to the Error event; with no
+        /// subscriber the exception is rethrown on that thread.
         /// </summary>
         void PollTimer_Elapsed(object source, ElapsedEventArgs e)
         {
-
+            if (System.Threading.Interlocked.Exchange(ref IsTicking, 1) == 1)
+            {
+                return;
+            }
             try
             {
-                if (IsWatchingFile)
+                // A missing file is left unread while the folder is watched, so the newer file the
+                // folder holds is still reported.
+                if (IsWatchingFile && (!IsWatchingFolder || File.Exists(FileName)))
                 {
                     var lines = ReadNewContent();
                     if (lines.Count > 0 || TickWhenLogIsNotUpdated)
@@ -264,6 +271,10 @@ namespace ParsecParser
                 {
                     throw;
                 }
+            }
+            finally
+            {
+                IsTicking = 0;
             }
         }
 

@@ -82,6 +82,49 @@ namespace ParsecParser.Tests
         }
 
         [Fact]
+        public void AFailedStartLeavesTheFileUnwatched()
+        {
+            WriteLog("combat_1.txt", DateTime.Now);
+            var updated = false;
+            var newLog = new ManualResetEventSlim();
+            using (var reader = new RealTimeLogReader(Path.Combine(folder, "combat_2.txt"), folder,
+                (s, e) => updated = true, (s, e) => newLog.Set(), null))
+            {
+                reader.PollMilliseconds = 50;
+                Assert.Throws<ArgumentException>(() => reader.StartWatchingFile());
+                WriteLog("combat_2.txt", DateTime.Now.AddMinutes(-1), "late");
+                reader.StartWatchingFolder();
+                Assert.True(newLog.Wait(Wait));
+                Assert.False(updated);
+            }
+        }
+
+        [Fact]
+        public void ASlowSubscriberIsNeverCalledTwiceAtOnce()
+        {
+            var path = WriteLog("combat_1.txt", DateTime.Now, "one");
+            int inside = 0, most = 0, calls = 0;
+            var done = new ManualResetEventSlim();
+            using (var reader = new RealTimeLogReader(path, folder, (s, e) =>
+                {
+                    var now = Interlocked.Increment(ref inside);
+                    if (now > most) { most = now; }
+                    Thread.Sleep(100);
+                    Interlocked.Decrement(ref inside);
+                    if (Interlocked.Increment(ref calls) == 5) { done.Set(); }
+                }, null, null))
+            {
+                // Free pool threads let the timer run a tick while the last one is still busy.
+                ThreadPool.SetMinThreads(8, 8);
+                reader.TickWhenLogIsNotUpdated = true;
+                reader.PollMilliseconds = 10;
+                reader.StartWatchingFile();
+                Assert.True(done.Wait(Wait));
+            }
+            Assert.Equal(1, most);
+        }
+
+        [Fact]
         public void AnUnreadableFileRaisesErrorInsteadOfThrowing()
         {
             var path = WriteLog("combat_1.txt", DateTime.Now);
