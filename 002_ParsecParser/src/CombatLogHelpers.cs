@@ -288,10 +288,9 @@ namespace ParsecParser
             var firstNewline = source.IndexOf(Environment.NewLine, 0);
             if (truncateAtNewline && firstNewline > 0)
             {
-                // The cut point is one past the start of the newline sequence. With "\r\n" the
-                // kept text ends in '\r' before the suffix is appended. With a newline at index 0
-                // the check above does nothing.
-                charactersTruncatedAt = firstNewline + 1;
+                // The cut point is the start of the newline sequence, so no part of it is kept
+                // before the suffix. With a newline at index 0 the check above does nothing.
+                charactersTruncatedAt = firstNewline;
             }
 
             if (charactersTruncatedAt > characterCount)
