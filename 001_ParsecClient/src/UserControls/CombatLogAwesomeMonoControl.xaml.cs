@@ -31,11 +31,11 @@ namespace ParsecClient.UserControls
 
         public void AppendLogContent(string[] eventSet)
         {
-            // Lines are only kept while the page can take them; before the document is ready a
-            // batch is dropped, not queued.
+            // Lines are always kept, so the rebuild on document ready shows them; they are sent
+            // to the page only while it is ready.
+            events.AddRange(eventSet);
             if(myWebBrowser.IsDocumentReady && eventSet.Length > 0)
             {
-                events.AddRange(eventSet);
                 // Lines are joined with breaks and passed as an encoded script string so quotes
                 // and line breaks in the log cannot end the call.
                 string fullEvents = string.Join("<br/>", eventSet) + "<br/>";
