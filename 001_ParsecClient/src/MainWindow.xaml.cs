@@ -607,6 +607,7 @@ namespace ParsecClient
             }
 
             //aggregate consecutive errors to prevent error wars
+            ConsecutiveLogReadErrors++;
             if (ConsecutiveLogReadErrors > MaxConsecutiveLogReadErrors)
             {
                 //error threshold, prompt the user 
@@ -1348,10 +1349,10 @@ namespace ParsecClient
             {
                 //just make sure ti's saved
                 SaveSettings();
-                StopWatching();
                 // Clearing the flag before StopWatching stops the raid data from being archived
                 // during shutdown.
                 IsRaidPolling = false;
+                StopWatching();
                 StatPopOut.Close();
                 PvpStatsPopOut.Close();
                 RaidDpsPopOut.Close();
@@ -2105,7 +2106,7 @@ namespace ParsecClient
                                 {
                                     x.DamageByType[dt.DamageType.DisplayName] = x.DamageByType[dt.DamageType.DisplayName] + dt.DamageSum;
                                 }
-                                else if (y.DamageTypeName != null)
+                                else if (dt.DamageType.DisplayName != null)
                                 {
                                     x.DamageByType.Add(dt.DamageType.DisplayName, dt.DamageSum);
                                 }
@@ -2675,7 +2676,7 @@ namespace ParsecClient
                     var fileDate = Parser.ParseDateFromFileName(filePath, true);
                     // Today's logs show the file name. Older logs show the date parsed from the
                     // name.
-                    if (fileDate != DateTime.Today)
+                    if (fileDate.Date != DateTime.Today)
                     {
                         filePath = fileDate.ToString("dddd, MMM. d h:mm tt");
                     }
@@ -2737,7 +2738,7 @@ namespace ParsecClient
             //get ms
             var ms = DateTime.UtcNow.Subtract(sw);
 
-            LastTenSyncs = LastTenSyncs.Take(9).ToList();
+            LastTenSyncs = LastTenSyncs.Skip(LastTenSyncs.Count - 9).ToList();
             LastTenSyncs.Add(Convert.ToInt32(ms.TotalMilliseconds));
             txtSyncMs.Text = "Ping " + Convert.ToInt32(LastTenSyncs.Average()).ToString() + " ms";
             txtSyncMs.ToolTip = string.Join("\r\n", LastTenSyncs.Select(x => x.ToString() + " ms").ToArray());
