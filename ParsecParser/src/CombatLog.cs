@@ -145,7 +145,7 @@ namespace ParsecParser
                 // An enter-combat event from this player begins a fight. If it falls inside the
                 // re-entry window, the previous fight continues, so a short drop does not split
                 // one fight in two.
-                if (ev.Source.IsThisPlayer && ev.EffectName != null && ev.EffectName.EntityId == 836045448945489){
+                if (ev.Source.IsThisPlayer && ev.EffectName != null && ev.EffectName.EntityId == CombatLogConstants.EffectNames.EnterCombat){
                     var isInreEntryWindow = (FloatingEndCombatTime.HasValue && ev.TimeStamp <= FloatingEndCombatTime.Value);
                     if (!isInreEntryWindow) {
                         // Fights are numbered from 1, so index 0 means no earlier fight needs
@@ -166,7 +166,7 @@ namespace ParsecParser
                     if (ev.TimeStamp >= FloatingEndCombatTime.Value) {
                         IsInCombat = false;
                         FloatingEndCombatTime = null;
-                    } else if (ev.EffectName != null && ev.Ability != null && ev.EffectName.EntityId == 836045448945479 && CombatLogHelpers.IsCombatDroppedAbility(ev.Ability)) {
+                    } else if (ev.EffectName != null && ev.Ability != null && ev.EffectName.EntityId == CombatLogConstants.EffectNames.AbilityActivate && CombatLogHelpers.IsCombatDroppedAbility(ev.Ability)) {
                         FloatingEndCombatTime = ev.TimeStamp.AddSeconds(StealthReEntryWindow);
                         IgnoreCombatWindowStart = ev.TimeStamp;
                         IgnoreCombatWindowEnd = FloatingEndCombatTime;
@@ -175,14 +175,14 @@ namespace ParsecParser
 
                 // Guard state is tracked on this player only and decides how
                 // CalculateEffectiveHeal treats heals while guarded.
-                if (ev.Target.IsThisPlayer && ev.EffectType.EntityId == 836045448945477)
+                if (ev.Target.IsThisPlayer && ev.EffectType.EntityId == CombatLogConstants.EffectTypes.ApplyEffect)
                 {
                     if (ev.EffectName != null && CombatLogHelpers.EffectIsGuard(ev.EffectName))
                     {
                         IsGuarded = true;
                     }
                 }
-                if (ev.Target.IsThisPlayer && ev.EffectType.EntityId == 836045448945478)
+                if (ev.Target.IsThisPlayer && ev.EffectType.EntityId == CombatLogConstants.EffectTypes.RemoveEffect)
                 {
                     if (ev.EffectName != null && CombatLogHelpers.EffectIsGuard(ev.EffectName))
                     {
@@ -190,7 +190,7 @@ namespace ParsecParser
                     }
                 }
 
-                if (ev.EffectName != null && ev.EffectName.EntityId == 836045448945500)
+                if (ev.EffectName != null && ev.EffectName.EntityId == CombatLogConstants.EffectNames.Heal)
                 {
                     ev.EffectiveHeal = CombatLogHelpers.CalculateEffectiveHeal(ev.Ability,ev.Value,ev.Threat, IsGuarded);
                 }
@@ -258,7 +258,7 @@ namespace ParsecParser
                         // Exit-type events on this player set a provisional end. Inside an open
                         // ignore window the end stays at that window's close; otherwise a new
                         // one-second window starts from this event.
-                        if (ev.EffectName.EntityId == 836045448945490 || ev.EffectName.EntityId == 836045448945493 || ev.EffectName.EntityId == 973870949466372){
+                        if (ev.EffectName.EntityId == CombatLogConstants.EffectNames.ExitCombat || ev.EffectName.EntityId == CombatLogConstants.EffectNames.Death || ev.EffectName.EntityId == CombatLogConstants.EffectNames.SafeLoginImmunity){
                             fight.EndCombat = ev.TimeStamp;
                             if (IsInCombatIgnoreWindow(ev.TimeStamp))
                             {
@@ -277,7 +277,7 @@ namespace ParsecParser
                     {
                         if (ev.Source.IsThisPlayer)
                         {
-                            if (ev.EffectName.EntityId == 836045448945501)
+                            if (ev.EffectName.EntityId == CombatLogConstants.EffectNames.Damage)
                             {
                                 fight.DamageOut += ev.Value;
                                 LogStatistics.DamageOut += ev.Value;
@@ -307,7 +307,7 @@ namespace ParsecParser
                                 }
 
                             }
-                            else if (ev.EffectName.EntityId == 836045448945500)
+                            else if (ev.EffectName.EntityId == CombatLogConstants.EffectNames.Heal)
                             {
                                 // Only heals on players or companions count toward heal totals;
                                 // heal threat still counts whatever the target.
@@ -337,7 +337,7 @@ namespace ParsecParser
                             }
                             else
                             {
-                                if (ev.EffectName.EntityId == 836045448945479)
+                                if (ev.EffectName.EntityId == CombatLogConstants.EffectNames.AbilityActivate)
                                 {
                                     fight.Activates++;
                                     LogStatistics.Activates++;
@@ -358,13 +358,13 @@ namespace ParsecParser
 
 
                         if (ev.Target.IsThisPlayer){
-                            if (ev.EffectName.EntityId == 836045448945501){
+                            if (ev.EffectName.EntityId == CombatLogConstants.EffectNames.Damage){
                                 fight.DamageIn += ev.Value;
                                 LogStatistics.DamageIn += ev.Value;
                                 fight.AbsorbedIn += ev.AbsorbedValue;
                                 LogStatistics.AbsorbedIn += ev.AbsorbedValue;
                             }
-                            else if (ev.EffectName.EntityId == 836045448945500){
+                            else if (ev.EffectName.EntityId == CombatLogConstants.EffectNames.Heal){
                                 fight.HealIn += ev.Value;
                                 LogStatistics.HealIn += ev.Value;
                             }
@@ -375,10 +375,10 @@ namespace ParsecParser
                         if (ev.Source.IsPlayerCompanion && ev.Source.CompanionOwner == CharacterName){
                             fight.CompanionInFight = true;
                             fight.Companion = ev.Source;
-                            if (ev.EffectName.EntityId == 836045448945501){
+                            if (ev.EffectName.EntityId == CombatLogConstants.EffectNames.Damage){
                                 fight.CompanionDamageOut += ev.Value;
                             }
-                            else if (ev.EffectName.EntityId == 836045448945500){
+                            else if (ev.EffectName.EntityId == CombatLogConstants.EffectNames.Heal){
                                 fight.CompanionHealOut += ev.Value;
                                 fight.CompanionEffectiveHealOut += ev.EffectiveHeal;
                             }
@@ -392,11 +392,11 @@ namespace ParsecParser
                         if (ev.Target.IsPlayerCompanion && ev.Target.CompanionOwner == CharacterName){
                             fight.CompanionInFight = true;
                             fight.Companion = ev.Target;
-                            if (ev.EffectName.EntityId == 836045448945501){
+                            if (ev.EffectName.EntityId == CombatLogConstants.EffectNames.Damage){
                                 fight.CompanionDamageIn += ev.Value;
                                 fight.CompanionAbsorbedIn += ev.AbsorbedValue;
                             }
-                            else if (ev.EffectName.EntityId == 836045448945500){
+                            else if (ev.EffectName.EntityId == CombatLogConstants.EffectNames.Heal){
                                 fight.CompanionHealIn += ev.Value;
                             }
                         }

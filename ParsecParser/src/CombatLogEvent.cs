@@ -101,12 +101,12 @@ namespace ParsecParser
 			switch ((this.EffectType ?? unknown).EntityId)
 			{
 				// Effect applied
-				case 836045448945477:
+				case CombatLogConstants.EffectTypes.ApplyEffect:
 				{
 					switch ((this.EffectName ?? unknown).EntityId)
 					{
 						// Damage Event
-						case 836045448945501:
+						case CombatLogConstants.EffectNames.Damage:
 						{
 							string source;
 							string target;
@@ -158,7 +158,7 @@ namespace ParsecParser
 						}
 
 						// Heal Event
-						case 836045448945500:
+						case CombatLogConstants.EffectNames.Heal:
 						{
 							string source;
 							string target;
@@ -232,7 +232,7 @@ namespace ParsecParser
 				}
 
 				// Effect lost
-				case 836045448945478:
+				case CombatLogConstants.EffectTypes.RemoveEffect:
 				{
 					string target;
 					string source;
@@ -266,15 +266,15 @@ namespace ParsecParser
 				}
 
 				// Event
-				case 836045448945472:
+				case CombatLogConstants.EffectTypes.Event:
 				{
 					switch ((this.EffectName ?? unknown).EntityId)
 					{
 						// Activate, Deactivate, Cancel, Interrupt
-						case 836045448945479:
-						case 836045448945480:
-						case 836045448945481:
-						case 836045448945482:
+						case CombatLogConstants.EffectNames.AbilityActivate:
+						case CombatLogConstants.EffectNames.AbilityDeactivate:
+						case CombatLogConstants.EffectNames.AbilityCancel:
+						case CombatLogConstants.EffectNames.AbilityInterrupt:
 						{
 							string source;
 							string target;
@@ -303,19 +303,19 @@ namespace ParsecParser
 
 							// Re-checks the id to pick the verb; the final else cannot be reached
 							// from the four case labels above.
-							if ((this.EffectName ?? unknown).EntityId == 836045448945479)
+							if ((this.EffectName ?? unknown).EntityId == CombatLogConstants.EffectNames.AbilityActivate)
 							{
 								action = (isSelfSource ? "activate" : "activates");
 							}
-							else if ((this.EffectName ?? unknown).EntityId == 836045448945481)
+							else if ((this.EffectName ?? unknown).EntityId == CombatLogConstants.EffectNames.AbilityCancel)
 							{
 								action = (isSelfSource ? "cancel" : "cancels");
 							}
-							else if ((this.EffectName ?? unknown).EntityId == 836045448945480)
+							else if ((this.EffectName ?? unknown).EntityId == CombatLogConstants.EffectNames.AbilityDeactivate)
 							{
 								action = (isSelfSource ? "deactivate" : "deactivates");
 							}
-							else if ((this.EffectName ?? unknown).EntityId == 836045448945482)
+							else if ((this.EffectName ?? unknown).EntityId == CombatLogConstants.EffectNames.AbilityInterrupt)
 							{
 								action = (isSelfSource ? "interrupt" : "interrupts");
 							}
@@ -328,8 +328,8 @@ namespace ParsecParser
 						}
 
 						// Enter combat, exit combat
-						case 836045448945489:
-						case 836045448945490:
+						case CombatLogConstants.EffectNames.EnterCombat:
+						case CombatLogConstants.EffectNames.ExitCombat:
 						{
 							string source;
 							string action;
@@ -348,7 +348,7 @@ namespace ParsecParser
 
 							// Any id other than enter combat in this branch is treated as exit
 							// combat.
-							if ((this.EffectName ?? unknown).EntityId == 836045448945489)
+							if ((this.EffectName ?? unknown).EntityId == CombatLogConstants.EffectNames.EnterCombat)
 							{
 								action = (isSelfSource ? "enter combat" : "enters combat");
 							}
@@ -361,7 +361,7 @@ namespace ParsecParser
 						}
 
 						// Threat modified
-						case 836045448945483:
+						case CombatLogConstants.EffectNames.ModifyThreat:
 						{
 							string source;
 							string target;
@@ -394,7 +394,7 @@ namespace ParsecParser
 						}
 
 						// Activation failed
-						case 836045448945499:
+						case CombatLogConstants.EffectNames.FailedEffect:
 						{
 							string source;
 							string direction;
@@ -416,7 +416,7 @@ namespace ParsecParser
 						}
 
 						// Falling damage
-						case 836045448945484:
+						case CombatLogConstants.EffectNames.FallingDamage:
 						{
 							string source;
 							string action;
@@ -442,8 +442,8 @@ namespace ParsecParser
 						}
 
 						// Taunt, kill
-						case 836045448945488:
-						case 836045448945493:
+						case CombatLogConstants.EffectNames.Taunt:
+						case CombatLogConstants.EffectNames.Death:
 						{
 							string source;
 							string target;
@@ -465,7 +465,7 @@ namespace ParsecParser
 
 							// Reads EffectName without the null fallback; this is reached only
 							// after EffectName matched a case, so it is non-null here.
-							if (this.EffectName.EntityId == 836045448945488)
+							if (this.EffectName.EntityId == CombatLogConstants.EffectNames.Taunt)
 							{
 								action = (isSelfSource ? "taunt" : "taunts");
 							}
@@ -515,8 +515,8 @@ namespace ParsecParser
 				}
 
 				// Resource spent or restored
-				case 836045448945473:
-				case 836045448945476:
+				case CombatLogConstants.EffectTypes.Spend:
+				case CombatLogConstants.EffectTypes.Restore:
 				{
 					string source;
 					string direction;
@@ -536,7 +536,7 @@ namespace ParsecParser
 
 					// Reads EffectType directly; it is non-null because it matched this case.
 					// Spend and restore differ only in the verb.
-					if (this.EffectType.EntityId == 836045448945473)
+					if (this.EffectType.EntityId == CombatLogConstants.EffectTypes.Spend)
 					{
 						verb = (isSelfSource ? "spend" : "spends");
 					}

@@ -130,13 +130,13 @@ namespace ParsecParser
         public static double GetThreatCoefficient(this CombatLogEntity ability, bool isGuarded)
         {
             if (
-                ability.EntityId == 801251918872576
-                || ability.EntityId == 812736661422080
-                || ability.EntityId == 836045448945499
-                || ability.EntityId == 1005593577914368
-                || ability.EntityId == 2040994228862976
-                || ability.EntityId == 2275984774529024
-                || ability.EntityId == 3120895035965440
+                ability.EntityId == CombatLogConstants.Abilities.AdrenalineRush
+                || ability.EntityId == CombatLogConstants.Abilities.ForceArmor
+                || ability.EntityId == CombatLogConstants.Abilities.ImpeccableMedpacc
+                || ability.EntityId == CombatLogConstants.Abilities.PsychicSuffusion
+                || ability.EntityId == CombatLogConstants.Abilities.PreventativeMedicine
+                || ability.EntityId == CombatLogConstants.Abilities.PsychAid
+                || ability.EntityId == CombatLogConstants.Abilities.ForceBarrier
                 )
             {
                 // Guarded targets get three quarters of the base coefficient, 0.375, for this
@@ -174,12 +174,12 @@ namespace ParsecParser
         {
             // Effect ids that mark a guard on the target, used together with the guarded threat
             // coefficients.
-            return (effect.EntityId == 1775934617157632
-                  || effect.EntityId == 1776136480620544
-                  || effect.EntityId == 1780006246154240
-                  || effect.EntityId == 1780023426023424
-                  || effect.EntityId == 1780032015958016
-                  || effect.EntityId == 1780044900859904
+            return (effect.EntityId == CombatLogConstants.Guards.VanguardGuard
+                  || effect.EntityId == CombatLogConstants.Guards.BountyHunterGuard
+                  || effect.EntityId == CombatLogConstants.Guards.ShadowGuard
+                  || effect.EntityId == CombatLogConstants.Guards.AssassinGuard
+                  || effect.EntityId == CombatLogConstants.Guards.JuggernautGuard
+                  || effect.EntityId == CombatLogConstants.Guards.GuardianGuard
                   );
         }
 
@@ -191,10 +191,10 @@ namespace ParsecParser
         {
             // Abilities in this list are the combat-reset entries. Their threat is dropped, while
             // the threat of other abilities is kept once combat ends.
-            return (ability.EntityId == 2271329029980160
-                    || ability.EntityId == 2271612497821696
-                    || ability.EntityId == 2276212407795712
-                    || ability.EntityId == 2278037768896512);
+            return (ability.EntityId == CombatLogConstants.CombatDropAbilities.AssassinForceCloak
+                    || ability.EntityId == CombatLogConstants.CombatDropAbilities.ShadowForceCloak
+                    || ability.EntityId == CombatLogConstants.CombatDropAbilities.DisappearingAct
+                    || ability.EntityId == CombatLogConstants.CombatDropAbilities.CloakingScreen);
         }
 
         public static bool MitigationIsDefense(this CombatLogEntity mitigation)
@@ -205,10 +205,10 @@ namespace ParsecParser
             // Mitigation ids counted as a defense result. Any other id returns false.
             switch (mitigation.EntityId)
             {
-                case 836045448945502:
-                case 836045448945503:
-                case 836045448945505:
-                case 836045448945508:
+                case CombatLogConstants.Mitigation.Miss:
+                case CombatLogConstants.Mitigation.Parry:
+                case CombatLogConstants.Mitigation.Dodge:
+                case CombatLogConstants.Mitigation.Deflect:
                     result = true;
                     break;
                 default:
@@ -219,16 +219,16 @@ namespace ParsecParser
 
         public static bool IsShieldAbility(this CombatLogEntity ability)
         {
-            // The id 812736661422080 is also in the coefficient list above, so it is treated both
-            // as a shield ability and as a 0.5-coefficient heal.
-            return (ability.EntityId == 808201175957504
-                || ability.EntityId == 812736661422080);
+            // ForceArmor is also in the coefficient list above, so it is treated both as a shield
+            // ability and as a 0.5-coefficient heal.
+            return (ability.EntityId == CombatLogConstants.ShieldAbilities.StaticBarrier
+                || ability.EntityId == CombatLogConstants.ShieldAbilities.ForceArmor);
         }
 
         public static bool IsShieldEffect(this CombatLogEntity effect)
         {
-            return (effect.EntityId == 2308467612188672
-                    || effect.EntityId == 2308471907155968
+            return (effect.EntityId == CombatLogConstants.ShieldAbilities.BladeBarrier
+                    || effect.EntityId == CombatLogConstants.ShieldAbilities.SonicBarrier
                     );
         }
 
@@ -331,302 +331,302 @@ namespace ParsecParser
             // ids give 0.
             switch (p.EntityId)
             {
-                case 2034573252755456:
-                case 2034611907461120:
+                case CombatLogConstants.RaidEncounters.EternalVault.HardMode.Eight.AnnihilationDroidXRR3:
+                case CombatLogConstants.RaidEncounters.EternalVault.HardMode.Sixteen.AnnihilationDroidXRR3:
                     return 1;
-                case 2034526008115200:
+                case CombatLogConstants.RaidEncounters.EternalVault.HardMode.Eight.Gharj:
                     return 2;
-                case 2021018335969280:
+                case CombatLogConstants.RaidEncounters.EternalVault.HardMode.Eight.Puzzle_ProtoAcklay:
                     return 3;
-                case 2289840339025920:
-                case 2289844633993216:
-                case 2289848928960512:
-                case 2289853223927808:
-                case 2289861813862400:
-                case 2289878993731584:
-                case 2289887583666176:
-                case 2289891878633472:
+                case CombatLogConstants.RaidEncounters.EternalVault.HardMode.Eight.Council_KaheshTheReborn:
+                case CombatLogConstants.RaidEncounters.EternalVault.HardMode.Eight.Council_JaelTheSilencer:
+                case CombatLogConstants.RaidEncounters.EternalVault.HardMode.Eight.Council_SerrodTheMessenger:
+                case CombatLogConstants.RaidEncounters.EternalVault.HardMode.Eight.Council_YshaarKaelBetrayerOfAdas:
+                case CombatLogConstants.RaidEncounters.EternalVault.HardMode.Eight.Council_ZaheenKaurTheBowedLord:
+                case CombatLogConstants.RaidEncounters.EternalVault.HardMode.Eight.Council_LuthroTheKinslayer:
+                case CombatLogConstants.RaidEncounters.EternalVault.HardMode.Eight.Council_AlariiSisterOfSorrow:
+                case CombatLogConstants.RaidEncounters.EternalVault.HardMode.Eight.Council_FahrenJajTheLaughingLord:
                     return 4;
-                case 2289823159156736:
-                case 2289827454124032:
-                case 2289831749091328:
-                case 2290085152161792:
-                case 2290089447129088:
-                case 2290093742096384:
+                case CombatLogConstants.RaidEncounters.EternalVault.HardMode.Eight.Soa:
+                case CombatLogConstants.RaidEncounters.EternalVault.HardMode.Eight.BallLightning:
+                case CombatLogConstants.RaidEncounters.EternalVault.HardMode.Eight.MindTrap:
+                case CombatLogConstants.RaidEncounters.EternalVault.HardMode.Sixteen.Soa:
+                case CombatLogConstants.RaidEncounters.EternalVault.HardMode.Sixteen.BallLightning:
+                case CombatLogConstants.RaidEncounters.EternalVault.HardMode.Sixteen.MindTrap:
                     return 5;
-                case 2624474125959168:
+                case CombatLogConstants.RaidEncounters.KaraggasPalace.HardMode.Eight.Bonethrasher:
                     return 6;
-                case 2760482855321600:
-                case 2760487150288896:
-                case 2760491445256192:
+                case CombatLogConstants.RaidEncounters.KaraggasPalace.HardMode.Eight.Jarg:
+                case CombatLogConstants.RaidEncounters.KaraggasPalace.HardMode.Eight.Sorno:
+                case CombatLogConstants.RaidEncounters.KaraggasPalace.HardMode.Eight.CarbonizerProbe:
                     return 7;
-                case 2760637474144256:
+                case CombatLogConstants.RaidEncounters.KaraggasPalace.HardMode.Eight.ForemanCrusher:
                     return 8;
-                case 2748401112317952:
-                case 2766633248489472:
-                case 2789594143653888:
+                case CombatLogConstants.RaidEncounters.KaraggasPalace.HardMode.Eight.G4B3HeavyFabricator:
+                case CombatLogConstants.RaidEncounters.KaraggasPalace.HardMode.Eight.ProximityPulseMine:
+                case CombatLogConstants.RaidEncounters.KaraggasPalace.HardMode.Eight.SecurityStunDrone:
                     return 9;
-                case 2761191524925440:
-                case 2761195819892736:
+                case CombatLogConstants.RaidEncounters.KaraggasPalace.HardMode.Eight.KaraggaTheUnyielding:
+                case CombatLogConstants.RaidEncounters.KaraggasPalace.HardMode.Eight.ExplodingMouseDroid:
                     return 10;
-                case 2855809654456320:
-                case 2857544821243904:
-                case 2857549116211200:
+                case CombatLogConstants.RaidEncounters.ExplosiveConflict.HardMode.Eight.HandlerMurdok:
+                case CombatLogConstants.RaidEncounters.ExplosiveConflict.HardMode.Eight.Zorn:
+                case CombatLogConstants.RaidEncounters.ExplosiveConflict.HardMode.Eight.Toth:
                     return 11;
-                case 2876434087411712:
-                case 2876438382379008:
+                case CombatLogConstants.RaidEncounters.ExplosiveConflict.HardMode.Eight.FirebrandBattleTank:
+                case CombatLogConstants.RaidEncounters.ExplosiveConflict.HardMode.Eight.StormcallerBlastTank:
                     return 12;
-                case 2813182104043520:
-                case 2854151797080064:
-                case 2854211926622208:
+                case CombatLogConstants.RaidEncounters.ExplosiveConflict.HardMode.Eight.ColonelVorgath:
+                case CombatLogConstants.RaidEncounters.ExplosiveConflict.HardMode.Eight.ImperialDemolitionsProbe:
+                case CombatLogConstants.RaidEncounters.ExplosiveConflict.HardMode.Eight.AutomatedDefenseTurret:
                     return 13;
-                case 2876507101855744:
-                case 2876511396823040:
-                case 2876515691790336:
-                case 2876519986757632:
-                case 2876528576692224:
-                case 2876532871659520:
+                case CombatLogConstants.RaidEncounters.ExplosiveConflict.HardMode.Eight.TrandoshanTrenchcutter:
+                case CombatLogConstants.RaidEncounters.ExplosiveConflict.HardMode.Eight.TrandoshanWarrior:
+                case CombatLogConstants.RaidEncounters.ExplosiveConflict.HardMode.Eight.ImperialSiegeDroid:
+                case CombatLogConstants.RaidEncounters.ExplosiveConflict.HardMode.Eight.PulsarPowerDroid:
+                case CombatLogConstants.RaidEncounters.ExplosiveConflict.HardMode.Eight.WarlordKephess:
+                case CombatLogConstants.RaidEncounters.ExplosiveConflict.HardMode.Eight.WarstriderBattlewalker:
                     return 14;
-                case 2938874321960960:
-                case 2940287366201344:
-                case 2940347495743488:
-                case 2962174519541760:
-                case 3010424182145024:
-                case 3010428477112320:
-                case 3010432772079616:
-                case 3010441362014208:
-                case 3010445656981504:
-                case 3010449951948800:
-                case 3010454246916096:
-                case 3010458541883392:
-                case 3010467131817984:
-                case 3020465815683072:
-                case 3020487290519552:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Eight.TheWrithingHorror:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Eight.JealousMale:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Eight.FoulOffspring:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.TheWrithingHorror_Other:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Eight.TheWrithingHorror:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Sixteen.TheWrithingHorror:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Sixteen.TheWrithingHorror:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Eight.FoulOffspring:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Sixteen.FoulOffspring:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Sixteen.FoulOffspring:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Eight.JealousMale:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Sixteen.JealousMale:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Sixteen.JealousMale:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.TwistedSpawn:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.TwistedSpawn:
                     return 15;
-                case 2938002443599872:
-                case 2938006738567168:
-                case 2938011033534464:
-                case 3013327580037120:
-                case 3013331875004416:
-                case 3013336169971712:
-                case 3013374824677376:
-                case 3013379119644672:
-                case 3013387709579264:
-                case 3013409184415744:
-                case 3013413479383040:
-                case 3013417774350336:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Eight.Heirad:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Eight.Kelsara:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Eight.Ciphas:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Eight.Heirad:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Eight.Kelsara:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Eight.Ciphas:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Sixteen.Heirad:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Sixteen.Kelsara:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Sixteen.Ciphas:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Sixteen.Heirad:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Sixteen.Kelsara:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Sixteen.Ciphas:
                     return 16;
-                case 2939690365747200:
-                case 2942606648541184:
-                case 2954606787166208:
-                case 2994837745827840:
-                case 2994850630729728:
-                case 2994859220664320:
-                case 2994880695500800:
-                case 2994889285435392:
-                case 2994897875369984:
-                case 2994915055239168:
-                case 2994919350206464:
-                case 2994923645173760:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Eight.MasterControl:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Eight.OperatorIX:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Eight.Regulator:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Eight.OperatorIX:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Sixteen.OperatorIX:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Sixteen.OperatorIX:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Eight.Regulator:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Sixteen.Regulator:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Sixteen.Regulator:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Eight.MasterControl:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Sixteen.MasterControl:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Sixteen.MasterControl:
                     return 17;
-                case 2937620191510528:
-                case 3013121421606912:
-                case 3013134306508800:
-                case 3013138601476096:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Eight.KephessTheUndying:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Eight.KephessTheUndying:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Sixteen.KephessTheUndying:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Sixteen.KephessTheUndying:
                     return 18;
-                case 2938887206862848:
-                case 2938891501830144:
-                case 2938895796797440:
-                case 2978340776443904:
-                case 2988545618739200:
-                case 3025220344479744:
-                case 3025224639447040:
-                case 3025228934414336:
-                case 3025233229381632:
-                case 3025237524348928:
-                case 3025241819316224:
-                case 3025258999185408:
-                case 3025263294152704:
-                case 3025267589120000:
-                case 3025271884087296:
-                case 3025276179054592:
-                case 3025280474021888:
-                case 3025284768989184:
-                case 3025289063956480:
-                case 3025293358923776:
-                case 3050809759629312:
-                case 3051204896620544:
-                case 3051209191587840:
-                case 3051213486555136:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Eight.TheTerrorFromBeyondA:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Eight.TunnelingTentacleA:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Eight.TunnelingTentacleB:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Eight.TheTerrorFromBeyondB:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Eight.GraspingTentacle:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Eight.TheTerrorFromBeyondB:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Sixteen.TheTerrorFromBeyondA:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Sixteen.TheTerrorFromBeyondA:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Eight.TheTerrorFromBeyondA:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Sixteen.TheTerrorFromBeyondB:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Sixteen.TheTerrorFromBeyondB:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Eight.TunnelingTentacleB:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Sixteen.TunnelingTentacleA:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Sixteen.TunnelingTentacleA:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Eight.TunnelingTentacleA:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Sixteen.TunnelingTentacleB:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Sixteen.TunnelingTentacleB:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Eight.GraspingTentacle:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Sixteen.GraspingTentacle:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Sixteen.GraspingTentacle:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Eight.HypergateIrregularity:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Eight.HypergateIrregularity:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.StoryMode.Sixteen.HypergateIrregularity:
+                case CombatLogConstants.RaidEncounters.TerrorFromBeyond.HardMode.Sixteen.HypergateIrregularity:
                     return 19;
-                case 3210174521147392:
-                case 3232735984353280:
-                case 3232800408862720:
-                case 3232817588731904:
-                case 3258965349629952:
-                case 3259004004335616:
-                case 3259029774139392:
+                case CombatLogConstants.RaidEncounters.ToborrosCourtyard.StoryMode.Eight.GoldenFury:
+                case CombatLogConstants.RaidEncounters.ToborrosCourtyard.HardMode.Eight.GoldenFury:
+                case CombatLogConstants.RaidEncounters.ToborrosCourtyard.StoryMode.Sixteen.GoldenFury:
+                case CombatLogConstants.RaidEncounters.ToborrosCourtyard.HardMode.Sixteen.GoldenFury:
+                case CombatLogConstants.RaidEncounters.ToborrosCourtyard.Isotope5B:
+                case CombatLogConstants.RaidEncounters.ToborrosCourtyard.Isotope5A:
+                case CombatLogConstants.RaidEncounters.ToborrosCourtyard.PalaceSecurityDroid:
                     return 20;
-                case 3058837053505536:
-                case 3153558262251520:
-                case 3153571147153408:
-                case 3153575442120704:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.StoryMode.Eight.DashRoode:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.HardMode.Eight.DashRoode:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.StoryMode.Sixteen.DashRoode:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.HardMode.Sixteen.DashRoode:
                     return 21;
-                case 3016450021261312:
-                case 3060993127088128:
-                case 3061014601924608:
-                case 3152458750623744:
-                case 3152463045591040:
-                case 3152467340558336:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.StoryMode.Eight.Titan6:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.RockShelter:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.TitanProbe:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.HardMode.Eight.Titan6:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.StoryMode.Sixteen.Titan6:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.HardMode.Sixteen.Titan6:
                     return 22;
-                case 3045819007631360:
-                case 3048576376635392:
-                case 3062092638715904:
-                case 3154563284598784:
-                case 3154567579566080:
-                case 3154571874533376:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.StoryMode.Eight.Thrasher:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.MercenarySniper:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.MercenaryDemolitionist:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.HardMode.Eight.Thrasher:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.StoryMode.Sixteen.Thrasher:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.HardMode.Sixteen.Thrasher:
                     return 23;
-                case 3131211547410432:
-                case 3131383346102272:
-                case 3131387641069568:
-                case 3131391936036864:
-                case 3131396231004160:
-                case 3131400525971456:
-                case 3131404820938752:
-                case 3131409115906048:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.BlueTeamPackHunterA:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.BlueTeamPackHunterB:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.RedTeamAssaultGunner:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.RedTeamFlametech:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.GreenTeamDuelist:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.GreenTeamPyroguard:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.GoldTeamMedtech:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.GoldTeamPyroguard:
                     return 24;
-                case 3141940375715840:
-                case 3157548286869504:
-                case 3157552581836800:
-                case 3157556876804096:
-                case 3158020733272064:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.StoryMode.Eight.OperationsChief:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.HardMode.Eight.OperationsChief:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.StoryMode.Sixteen.OperationsChief:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.HardMode.Sixteen.OperationsChief:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.RailTurret:
                     return 25;
-                case 3016445726294016:
-                case 3016810798514176:
-                case 3016819388448768:
-                case 3016870928056320:
-                case 3022596119461888:
-                case 3022600414429184:
-                case 3050663730741248:
-                case 3061057551597568:
-                case 3067130635354112:
-                case 3129794208202752:
-                case 3129807093104640:
-                case 3154662068846592:
-                case 3154674953748480:
-                case 3154679248715776:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.StoryMode.Eight.OlokTheShadow:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.MA9FrontlineDroid_2:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.P2BAssaultDroid_1:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.IA82ArtilleryDroid_1:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.MA9FrontlineDroid_1:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.P2BAssaultDroid_2:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.StoryMode.Sixteen.OlokTheShadow:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.Bodyguard:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.WealthyBuyer:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.PX7ReconDroid_1:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.PX7ReconDroid_2:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.HardMode.Eight.OlokTheShadow:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.OlokTheShadow_Other:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.HardMode.Sixteen.OlokTheShadow:
                     return 26;
-                case 3054400352288768:
-                case 3054404647256064:
-                case 3054408942223360:
-                case 3054413237190656:
-                case 3156895451840512:
-                case 3156899746807808:
-                case 3156904041775104:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.CaptainHoric:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.Sunder:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.VilusGarr:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.StoryMode.Eight.Tuchuk:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.HardMode.Eight.Tuchuk:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.StoryMode.Sixteen.Tuchuk:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.HardMode.Sixteen.Tuchuk:
                     return 27;
-                case 3066945951760384:
-                case 3067057620910080:
-                case 3130322489180160:
-                case 3130326784147456:
-                case 3130331079114752:
-                case 3130335374082048:
-                case 3140531626442752:
-                case 3141665497808896:
-                case 3142326922772480:
-                case 3147154466013184:
-                case 3152407211016192:
-                case 3152441570754560:
-                case 3152445865721856:
-                case 3200283211464704:
-                case 3225679353085952:
-                case 3226413792493568:
-                case 3232353732263936:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.StoryMode.Eight.DreadMasterStyrak:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.KellDragonA:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.HardMode.Sixteen.DreadMasterStyrakB:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.StoryMode.Sixteen.DreadMasterStyrakA:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.HardMode.Sixteen.DreadMasterStyrakC:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.StoryMode.Sixteen.DreadMasterStyrakB:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.HardMode.Eight.DreadMasterStyrakA:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.HardMode.Eight.DreadMasterStyrakB:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.DreadMasterStyrak_Other1:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.DreadMasterStyrak_Other2:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.HardMode.Eight.DreadMasterStyrakC:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.StoryMode.Sixteen.DreadMasterStyrakC:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.HardMode.Sixteen.DreadMasterStyrakA:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.DreadGuard:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.KellDragonB:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.DreadGuardOfficer:
+                case CombatLogConstants.RaidEncounters.ScumAndVillany.HardMode.Eight.DreadMasterStyrakD:
                     return 28;
-                case -11:
-                case 3266533082005504:
-                case 3303031714086912:
-                case 3303036009054208:
+                case CombatLogConstants.RaidEncounters.DreadFortress.HardMode.Sixteen.NefraWhoBlocksTheWay:
+                case CombatLogConstants.RaidEncounters.DreadFortress.StoryMode.Eight.NefraWhoBlocksTheWay:
+                case CombatLogConstants.RaidEncounters.DreadFortress.HardMode.Eight.NefraWhoBlocksTheWay:
+                case CombatLogConstants.RaidEncounters.DreadFortress.StoryMode.Sixteen.NefraWhoBlocksTheWay:
                     return 29;
-                case -12:
-                case 3273924720721920:
-                case 3303392491339776:
-                case 3303401081274368:
+                case CombatLogConstants.RaidEncounters.DreadFortress.HardMode.Sixteen.GateCommanderDraxus:
+                case CombatLogConstants.RaidEncounters.DreadFortress.StoryMode.Eight.GateCommanderDraxus:
+                case CombatLogConstants.RaidEncounters.DreadFortress.HardMode.Eight.GateCommanderDraxus:
+                case CombatLogConstants.RaidEncounters.DreadFortress.StoryMode.Sixteen.GateCommanderDraxus:
                     return 30;
-                case -13:
-                case 3273929015689216:
-                case 3302559267684352:
-                case 3302563562651648:
+                case CombatLogConstants.RaidEncounters.DreadFortress.HardMode.Sixteen.GrobThrokWhoFeedsTheForge:
+                case CombatLogConstants.RaidEncounters.DreadFortress.StoryMode.Eight.GrobThrokWhoFeedsTheForge:
+                case CombatLogConstants.RaidEncounters.DreadFortress.HardMode.Eight.GrobThrokWhoFeedsTheForge:
+                case CombatLogConstants.RaidEncounters.DreadFortress.StoryMode.Sixteen.GrobThrokWhoFeedsTheForge:
                     return 31;
-                case -14:
-                case 3273933310656512:
-                case 3303534225260544:
-                case 3303542815195136:
+                case CombatLogConstants.RaidEncounters.DreadFortress.HardMode.Sixteen.CorruptorZero:
+                case CombatLogConstants.RaidEncounters.DreadFortress.StoryMode.Eight.CorruptorZero:
+                case CombatLogConstants.RaidEncounters.DreadFortress.HardMode.Eight.CorruptorZero:
+                case CombatLogConstants.RaidEncounters.DreadFortress.StoryMode.Sixteen.CorruptorZero:
                     return 32;
-                case -15:
-                case 3273937605623808:
-                case 3275625527771136:
-                case 3275642707640320:
-                case 3277721471811584:
-                case 3303276527222784:
-                case 3303289412124672:
-                case 3303529930293248:
-                case 3303538520227840:
-                case 3309040373334016:
-                case 3314013945462784:
-                case 3314958838267904:
-                case 3315362565193728:
-                case 3319279575367680:
+                case CombatLogConstants.RaidEncounters.DreadFortress.HardMode.Sixteen.DreadMasterBrontes:
+                case CombatLogConstants.RaidEncounters.DreadFortress.StoryMode.Eight.DreadMasterBrontes:
+                case CombatLogConstants.RaidEncounters.DreadFortress.RightHandOfBrontes:
+                case CombatLogConstants.RaidEncounters.DreadFortress.FingerOfBrontes1:
+                case CombatLogConstants.RaidEncounters.DreadFortress.LeftHandOfBrontes:
+                case CombatLogConstants.RaidEncounters.DreadFortress.HandOfBrontes:
+                case CombatLogConstants.RaidEncounters.DreadFortress.FingerOfBrontes2:
+                case CombatLogConstants.RaidEncounters.DreadFortress.HardMode.Eight.DreadMasterBrontes2:
+                case CombatLogConstants.RaidEncounters.DreadFortress.StoryMode.Sixteen.DreadMasterBrontes:
+                case CombatLogConstants.RaidEncounters.DreadFortress.CorruptedClone:
+                case CombatLogConstants.RaidEncounters.DreadFortress.HardMode.Eight.HandOfBrontes2:
+                case CombatLogConstants.RaidEncounters.DreadFortress.HardMode.Eight.HandOfBrontes1:
+                case CombatLogConstants.RaidEncounters.DreadFortress.FingerOfBrontes3:
+                case CombatLogConstants.RaidEncounters.DreadFortress.HardMode.Eight.DreadMasterBrontes1:
                     return 33;
-                case -51:
-                case -41:
-                case -21:
-                case 3273941900591104:
+                case CombatLogConstants.RaidEncounters.DreadPalace.HardMode.Sixteen.DreadMasterBestia:
+                case CombatLogConstants.RaidEncounters.DreadPalace.HardMode.Eight.DreadMasterBestia:
+                case CombatLogConstants.RaidEncounters.DreadPalace.StoryMode.Eight.DreadMasterBestia:
+                case CombatLogConstants.RaidEncounters.DreadPalace.StoryMode.Sixteen.DreadMasterBestia:
                     return 34;
-                case -52:
-                case -42:
-                case -22:
-                case 3273954785492992:
+                case CombatLogConstants.RaidEncounters.DreadPalace.HardMode.Sixteen.DreadMasterTyrans:
+                case CombatLogConstants.RaidEncounters.DreadPalace.HardMode.Eight.DreadMasterTyrans:
+                case CombatLogConstants.RaidEncounters.DreadPalace.StoryMode.Eight.DreadMasterTyrans:
+                case CombatLogConstants.RaidEncounters.DreadPalace.StoryMode.Sixteen.DreadMasterTyrans:
                     return 35;
-                case -53:
-                case -43:
-                case -23:
-                case 3273946195558400:
-                case 3284949901770752:
-                case 3284954196738048:
-                case 3285422348173312:
-                case 3285426643140608:
-                case 3290812532129792:
-                case 3305033168846848:
+                case CombatLogConstants.RaidEncounters.DreadPalace.HardMode.Sixteen.DreadMasterCalphayus:
+                case CombatLogConstants.RaidEncounters.DreadPalace.HardMode.Eight.DreadMasterCalphayus:
+                case CombatLogConstants.RaidEncounters.DreadPalace.StoryMode.Eight.DreadMasterCalphayus:
+                case CombatLogConstants.RaidEncounters.DreadPalace.StoryMode.Sixteen.DreadMasterCalphayus1:
+                case CombatLogConstants.RaidEncounters.DreadPalace.StoryMode.Sixteen.DreadMasterCalphayus2:
+                case CombatLogConstants.RaidEncounters.DreadPalace.StoryMode.Sixteen.DreadMasterCalphayus3:
+                case CombatLogConstants.RaidEncounters.DreadPalace.HardMode.FocusCrystal:
+                case CombatLogConstants.RaidEncounters.DreadPalace.StoryMode.FocusCrystal:
+                case CombatLogConstants.RaidEncounters.DreadPalace.DarkGrowth:
+                case CombatLogConstants.RaidEncounters.DreadPalace.StoryMode.Sixteen.DreadMasterCalphayus4:
                     return 36;
-                case -54:
-                case 3273950490525696:
-                case 3302902865068032:
-                case 3303555700097024:
+                case CombatLogConstants.RaidEncounters.DreadPalace.HardMode.Sixteen.DreadMasterRaptus:
+                case CombatLogConstants.RaidEncounters.DreadPalace.StoryMode.Eight.DreadMasterRaptus:
+                case CombatLogConstants.RaidEncounters.DreadPalace.HardMode.Eight.DreadMasterRaptus:
+                case CombatLogConstants.RaidEncounters.DreadPalace.StoryMode.Sixteen.DreadMasterRaptus:
                     return 37;
-                case -510:
-                case -410:
-                case -310:
-                case -59:
-                case -58:
-                case -57:
-                case -56:
-                case -55:
-                case -49:
-                case -48:
-                case -47:
-                case -46:
-                case -45:
-                case -39:
-                case -38:
-                case -37:
-                case -36:
-                case -35:
-                case 3273984850264064:
-                case 3273989145231360:
-                case 3273993440198656:
-                case 3273997735165952:
-                case 3274019210002432:
-                case 3303830578003968:
+                case CombatLogConstants.RaidEncounters.DreadPalace.HardMode.Sixteen.DreadCouncilStyrak:
+                case CombatLogConstants.RaidEncounters.DreadPalace.HardMode.Eight.DreadCouncilStyrak:
+                case CombatLogConstants.RaidEncounters.DreadPalace.StoryMode.Sixteen.DreadCouncilStyrak:
+                case CombatLogConstants.RaidEncounters.DreadPalace.HardMode.Sixteen.DreadCouncilBrontes:
+                case CombatLogConstants.RaidEncounters.DreadPalace.HardMode.Sixteen.DreadCouncilRaptus:
+                case CombatLogConstants.RaidEncounters.DreadPalace.HardMode.Sixteen.DreadCouncilCalphayus:
+                case CombatLogConstants.RaidEncounters.DreadPalace.HardMode.Sixteen.DreadCouncilTyrans:
+                case CombatLogConstants.RaidEncounters.DreadPalace.HardMode.Sixteen.DreadCouncilBestia:
+                case CombatLogConstants.RaidEncounters.DreadPalace.HardMode.Eight.DreadCouncilBrontes:
+                case CombatLogConstants.RaidEncounters.DreadPalace.HardMode.Eight.DreadCouncilRaptus:
+                case CombatLogConstants.RaidEncounters.DreadPalace.HardMode.Eight.DreadCouncilCalphayus:
+                case CombatLogConstants.RaidEncounters.DreadPalace.HardMode.Eight.DreadCouncilTyrans:
+                case CombatLogConstants.RaidEncounters.DreadPalace.HardMode.Eight.DreadCouncilBestia:
+                case CombatLogConstants.RaidEncounters.DreadPalace.StoryMode.Sixteen.DreadCouncilBrontes:
+                case CombatLogConstants.RaidEncounters.DreadPalace.StoryMode.Sixteen.DreadCouncilRaptus:
+                case CombatLogConstants.RaidEncounters.DreadPalace.StoryMode.Sixteen.DreadCouncilCalphayus:
+                case CombatLogConstants.RaidEncounters.DreadPalace.StoryMode.Sixteen.DreadCouncilTyrans:
+                case CombatLogConstants.RaidEncounters.DreadPalace.StoryMode.Sixteen.DreadCouncilBestia:
+                case CombatLogConstants.RaidEncounters.DreadPalace.StoryMode.Eight.DreadCouncilBestia:
+                case CombatLogConstants.RaidEncounters.DreadPalace.StoryMode.Eight.DreadCouncilCalphayus:
+                case CombatLogConstants.RaidEncounters.DreadPalace.StoryMode.Eight.DreadCouncilRaptus:
+                case CombatLogConstants.RaidEncounters.DreadPalace.StoryMode.Eight.DreadCouncilTyrans:
+                case CombatLogConstants.RaidEncounters.DreadPalace.StoryMode.Eight.DreadCouncilBrontes:
+                case CombatLogConstants.RaidEncounters.DreadPalace.StoryMode.Eight.DreadCouncilStyrak:
                     return 38;
             }
             // Zero means the participant belongs to no known raid encounter.
