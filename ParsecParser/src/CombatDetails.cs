@@ -116,7 +116,7 @@ namespace ParsecParser
 
             // Players sort after non-players because false orders before true. Grouping by
             // name-with-owner collapses duplicates, so three adds named Droid become "Droid(3)".
-            var stringQuery = participants.Select(y => y)
+            var stringQuery = participants
                 .OrderBy(y => y.IsPlayer)
                 .ThenBy(y => y.DisplayName)
                 .GroupBy(y => y.DisplayNameWithOwner)

@@ -146,8 +146,8 @@ namespace ParsecParser
                 // re-entry window, the previous fight continues, so a short drop does not split
                 // one fight in two.
                 if (ev.Source.IsThisPlayer && ev.EffectName != null && ev.EffectName.EntityId == CombatLogConstants.EffectNames.EnterCombat){
-                    var isInreEntryWindow = (FloatingEndCombatTime.HasValue && ev.TimeStamp <= FloatingEndCombatTime.Value);
-                    if (!isInreEntryWindow) {
+                    var isInReEntryWindow = (FloatingEndCombatTime.HasValue && ev.TimeStamp <= FloatingEndCombatTime.Value);
+                    if (!isInReEntryWindow) {
                         // Fights are numbered from 1, so index 0 means no earlier fight needs
                         // marking.
                         if (LastFightIndex > 0) {
@@ -324,8 +324,8 @@ namespace ParsecParser
                                     LogStatistics.Threat += effectiveThreat;
                                     // The keys are copied first because assigning values while
                                     // enumerating the dictionary's own keys would throw.
-                                    var key_list = new List<long>(fight.ThreatList.Keys);
-                                    foreach(var key in key_list)
+                                    var keys = new List<long>(fight.ThreatList.Keys);
+                                    foreach(var key in keys)
                                     {
                                         // Heal threat is spread to every enemy already on the
                                         // threat list, each entry scaled against its own running

@@ -110,7 +110,7 @@ namespace ParsecParser
 						{
 							string source;
 							string target;
-							string direction;
+							string format;
 							string verb;
 							string modifier;
 							string ability;
@@ -128,21 +128,21 @@ namespace ParsecParser
 								target = isSelfTarget ? "<span class=\"YouParty\">" + (isSelfSource ? "yourself" : "you") + "</span>" : "<span class=\"OtherParty\">" + StringHelper.Escape(Target.DisplayNameWithOwner, isHtml) + "</span>";
 								// Placeholders: {5} amount and type, {6} mitigation, {7} absorb,
 								// {8} threat. Mitigation and absorb share one styled span.
-								direction = "<span class=\"TimeStamp\">{0}</span> {1} {2} {3} with <span class=\"AbilityName\">{4}</span> for <span class=\"DamageAmount\">{5}</span><span class=\"Mitigation\">{6}{7}</span> damage<span class=\"Threat\">{8}</span>.";
+								format = "<span class=\"TimeStamp\">{0}</span> {1} {2} {3} with <span class=\"AbilityName\">{4}</span> for <span class=\"DamageAmount\">{5}</span><span class=\"Mitigation\">{6}{7}</span> damage<span class=\"Threat\">{8}</span>.";
 							}
 							else
 							{
 								source = isSelfSource ? "You" : StringHelper.Escape(Source.DisplayNameWithOwner, isHtml);
 								target = isSelfTarget ? (isSelfSource ? "yourself" : "you") : StringHelper.Escape(Target.DisplayNameWithOwner, isHtml);
-								direction = "{0} {1} {2} {3} with {4} for {5}{6}{7} damage{8}.";
+								format = "{0} {1} {2} {3} with {4} for {5}{6}{7} damage{8}.";
 							}
-							int num;
+							int damage;
 							verb = (isSelfSource ? "hit" : "hits");
 							// Shows only the damage that landed: Value 1200 with AbsorbedValue 200
 							// prints 1000, and "(Absorbed 200)" follows.
-							num = (Value - AbsorbedValue);
+							damage = (Value - AbsorbedValue);
 							// Crits get a trailing "*", e.g. "1000* energy".
-							modifier = num.ToString() + (this.IsCrit ? "*" : "") + ((this.DamageType != null) ? " " + StringHelper.Escape(this.DamageType.DisplayName, isHtml) : "");
+							modifier = damage.ToString() + (this.IsCrit ? "*" : "") + ((this.DamageType != null) ? " " + StringHelper.Escape(this.DamageType.DisplayName, isHtml) : "");
 							// Replace also rewrites "Unknown" inside a real name, so an ability
 							// called "Unknown Strike" would print "Unknown Ability Strike".
 							ability = StringHelper.Escape((this.Ability ?? unknown).DisplayName, isHtml).Replace("Unknown", "Unknown Ability");
@@ -154,7 +154,7 @@ namespace ParsecParser
 							// zero or negative.
 							threat = (isSelfTarget || !(Threat > 0) ? "" : " (" + Threat.ToString() + " threat)");
 
-							return (string.Format(direction, TimeStamp.ToString("HH:mm:ss.fff"), source, verb, target, ability, modifier, mitigation, absorb, threat));
+							return (string.Format(format, TimeStamp.ToString("HH:mm:ss.fff"), source, verb, target, ability, modifier, mitigation, absorb, threat));
 						}
 
 						// Heal Event
@@ -162,9 +162,8 @@ namespace ParsecParser
 						{
 							string source;
 							string target;
-							string direction;
+							string format;
 							string verb;
-							string modifier;
 							string ability;
 							string effectiveHeal;
 							string threat;
@@ -178,14 +177,14 @@ namespace ParsecParser
 								// ignored, so Value 500 with EffectiveHeal 498 adds nothing, while
 								// 500 with 300 adds "(300 effective)".
 								effectiveHeal = (isSelfSource && (this.Value - this.EffectiveHeal > 2) ? " <span class=\"EffectiveHealAmount\">(" + EffectiveHeal + " effective)</span>" : "");
-								direction = "<span class=\"TimeStamp\">{0}</span> {1} {2} {3} with <span class=\"AbilityName\">{4}</span> for <span class=\"HealAmount\">{5}</span>{6}<span class=\"Threat\">{7}</span>.";
+								format = "<span class=\"TimeStamp\">{0}</span> {1} {2} {3} with <span class=\"AbilityName\">{4}</span> for <span class=\"HealAmount\">{5}</span>{6}<span class=\"Threat\">{7}</span>.";
 							}
 							else
 							{
 								source = isSelfSource ? "You" : StringHelper.Escape(Source.DisplayNameWithOwner, isHtml);
 								target = isSelfTarget ? (isSelfSource ? "yourself" : "you") : StringHelper.Escape(Target.DisplayNameWithOwner, isHtml);
 								effectiveHeal = (this.Value - this.EffectiveHeal > 2 ? " (" + EffectiveHeal + " effective)" : "");
-								direction = "{0} {1} {2} {3} with {4} for {5}{6}{7}.";
+								format = "{0} {1} {2} {3} with {4} for {5}{6}{7}.";
 							}
 
 							verb = isSelfSource ? "heal" : "heals";
@@ -194,7 +193,7 @@ namespace ParsecParser
 							// target.
 							threat = (Threat <= 0 ? "" : " (" + Threat + " threat)");
 
-							return (string.Format(direction, TimeStamp.ToString("HH:mm:ss.fff"), source, verb, target, ability, Value.ToString(), effectiveHeal, threat));
+							return (string.Format(format, TimeStamp.ToString("HH:mm:ss.fff"), source, verb, target, ability, Value.ToString(), effectiveHeal, threat));
 						}
 
 						// Effect gained
@@ -202,7 +201,7 @@ namespace ParsecParser
 						{
 							string target;
 							string effect;
-							string direction;
+							string format;
 							string verb;
 							string on;
 
@@ -212,13 +211,13 @@ namespace ParsecParser
 								// No "from" part when the viewer applied the effect or when source
 								// and target compare equal, so self-buffs read "X gains Y."
 								on = (isSelfSource || (Source.CompareTo(Target) == 0) ? "" : " from <span class=\"OtherParty\">" + StringHelper.Escape(Source.DisplayNameWithOwner, isHtml) + "</span>");
-								direction = "<span class=\"TimeStamp\">{0}</span> {1} {2} <span class=\"EffectName\">{3}</span>{4}.";
+								format = "<span class=\"TimeStamp\">{0}</span> {1} {2} <span class=\"EffectName\">{3}</span>{4}.";
 							}
 							else
 							{
 								target = (isSelfTarget ? "You" : StringHelper.Escape(Target.DisplayNameWithOwner, isHtml));
 								on = ((isSelfSource || (Source.CompareTo(Target) == 0) ? "" : " from " + StringHelper.Escape(Source.DisplayNameWithOwner, isHtml)));
-								direction = "{0} {1} {2} {3}{4}.";
+								format = "{0} {1} {2} {3}{4}.";
 							}
 
 							// The subject here is the target, so verb agreement follows
@@ -226,7 +225,7 @@ namespace ParsecParser
 							verb = (isSelfTarget ? "gain" : "gains");
 							effect = StringHelper.Escape((this.EffectName ?? unknown).DisplayName, isHtml).Replace("Unknown", "Unknown Effect");
 
-							return (string.Format(direction, TimeStamp.ToString("HH:mm:ss.fff"), target, verb, effect, on));
+							return (string.Format(format, TimeStamp.ToString("HH:mm:ss.fff"), target, verb, effect, on));
 						}
 					}
 				}
@@ -237,7 +236,7 @@ namespace ParsecParser
 					string target;
 					string source;
 					string effect;
-					string direction;
+					string format;
 					string verb;
 
 					if (isHtml)
@@ -248,7 +247,7 @@ namespace ParsecParser
 						source = (isSelfSource ? (isSelfTarget ? "" : "<span class=\"YouParty\">your</span> ") : "<span class=\"OtherParty\">" + StringHelper.Escape(Source.DisplayNameWithOwner + "'s", isHtml) + "</span> ");
 						target = (isSelfTarget ? "<span class=\"YouParty\">You</span>" : "<span class=\"OtherParty\">" + StringHelper.Escape(Target.DisplayNameWithOwner, isHtml) + "</span>");
 						effect = "<span class=\"EffectName\">" + StringHelper.Escape((this.EffectName ?? unknown).DisplayName, isHtml) + "</span> effect";
-						direction = "<span class=\"TimeStamp\">{0}</span> {1} {2} {3}{4}.";
+						format = "<span class=\"TimeStamp\">{0}</span> {1} {2} {3}{4}.";
 					}
 					else
 					{
@@ -257,12 +256,12 @@ namespace ParsecParser
 						// Unlike other branches, an unknown effect name stays plain "Unknown"
 						// here.
 						effect = StringHelper.Escape((this.EffectName ?? unknown).DisplayName, isHtml) + " effect";
-						direction = "{0} {1} {2} {3}{4}.";
+						format = "{0} {1} {2} {3}{4}.";
 					}
 
 					verb = (isSelfTarget ? "lose" : "loses");
 
-					return (string.Format(direction, TimeStamp.ToString("HH:mm:ss.fff"), target, verb, source, effect));
+					return (string.Format(format, TimeStamp.ToString("HH:mm:ss.fff"), target, verb, source, effect));
 				}
 
 				// Event
@@ -280,7 +279,7 @@ namespace ParsecParser
 							string target;
 							string action;
 							string ability;
-							string direction;
+							string format;
 
 							if (isHtml)
 							{
@@ -290,13 +289,13 @@ namespace ParsecParser
 								// The " on target" part is omitted only when the viewer is the
 								// target.
 								target = (!isSelfTarget || this.Target.IsPlayerCompanion ? " on <span class=\"OtherParty\">" + StringHelper.Escape(Target.DisplayNameWithOwner, isHtml) + "</span>" : "");
-								direction = "<span class=\"TimeStamp\">{0}</span> {1} {2} <span class=\"AbilityName\">{3}</span>{4}.";
+								format = "<span class=\"TimeStamp\">{0}</span> {1} {2} <span class=\"AbilityName\">{3}</span>{4}.";
 							}
 							else
 							{
 								source = (isSelfSource && !this.Source.IsPlayerCompanion ? "You" : StringHelper.Escape(Source.DisplayNameWithOwner, isHtml));
 								target = (!isSelfTarget || this.Target.IsPlayerCompanion ? " on " + StringHelper.Escape(Target.DisplayNameWithOwner, isHtml) : "");
-								direction = "{0} {1} {2} {3}{4}.";
+								format = "{0} {1} {2} {3}{4}.";
 							}
 
 							ability = StringHelper.Escape((this.Ability ?? unknown).DisplayName, isHtml).Replace("Unknown", "Unknown Ability");
@@ -324,7 +323,7 @@ namespace ParsecParser
 								action = (isSelfSource ? "do something to" : "does something to");
 							}
 
-							return (string.Format(direction, TimeStamp.ToString("HH:mm:ss.fff"), source, action, ability, target));
+							return (string.Format(format, TimeStamp.ToString("HH:mm:ss.fff"), source, action, ability, target));
 						}
 
 						// Enter combat, exit combat
@@ -333,17 +332,17 @@ namespace ParsecParser
 						{
 							string source;
 							string action;
-							string direction;
+							string format;
 
 							if (isHtml)
 							{
 								source = (isSelfSource ? "<span class=\"YouParty\">You</span>" : "<span class=\"OtherParty\">" + StringHelper.Escape(Source.DisplayNameWithOwner, isHtml) + "</span>");
-								direction = "<span class=\"TimeStamp\">{0}</span> {1} {2}.";
+								format = "<span class=\"TimeStamp\">{0}</span> {1} {2}.";
 							}
 							else
 							{
 								source = (isSelfSource ? "You" : StringHelper.Escape(Source.DisplayNameWithOwner, isHtml));
-								direction = "{0} {1} {2}.";
+								format = "{0} {1} {2}.";
 							}
 
 							// Any id other than enter combat in this branch is treated as exit
@@ -357,7 +356,7 @@ namespace ParsecParser
 								action = (isSelfSource ? "exit combat" : "exits combat");
 							}
 
-							return (string.Format(direction, TimeStamp.ToString("HH:mm:ss.fff"), source, action));
+							return (string.Format(format, TimeStamp.ToString("HH:mm:ss.fff"), source, action));
 						}
 
 						// Threat modified
@@ -366,7 +365,7 @@ namespace ParsecParser
 							string source;
 							string target;
 							string on;
-							string direction;
+							string format;
 							string verb;
 							string threat;
 
@@ -375,14 +374,14 @@ namespace ParsecParser
 								source = (isSelfSource ? "<span class=\"YouParty\">You</span>" : "<span class=\"OtherParty\">" + StringHelper.Escape(Source.DisplayNameWithOwner, isHtml) + "</span>");
 								target = (isSelfTarget ? "<span class=\"YouParty\">you</span>" : "<span class=\"OtherParty\">" + StringHelper.Escape(Target.DisplayNameWithOwner, isHtml) + "</span>");
 								on = (Ability != null ? " with <span class=\"AbilityName\">" + StringHelper.Escape(this.Ability.DisplayName, isHtml).Replace("Unknown", "Unknown Ability") + "</span>" : "");
-								direction = "<span class=\"TimeStamp\">{0}</span> {1} {2} threat by <span class=\"Threat\">{3}</span> on {4}{5}.";
+								format = "<span class=\"TimeStamp\">{0}</span> {1} {2} threat by <span class=\"Threat\">{3}</span> on {4}{5}.";
 							}
 							else
 							{
 								source = (isSelfSource ? "You" : StringHelper.Escape(Source.DisplayNameWithOwner, isHtml));
 								target = (isSelfTarget ? "you" : StringHelper.Escape(Target.DisplayNameWithOwner, isHtml));
 								on = (Ability != null ? " with " + StringHelper.Escape(this.Ability.DisplayName, isHtml).Replace("Unknown", "Unknown Ability") : "");
-								direction = "{0} {1} {2} threat by {3} on {4}{5}.";
+								format = "{0} {1} {2} threat by {3} on {4}{5}.";
 							}
 
 							verb = (isSelfSource ? "modify" : "modifies");
@@ -390,29 +389,29 @@ namespace ParsecParser
 
 							// Ability is checked again here, but on is already empty when Ability
 							// is null.
-							return (string.Format(direction, TimeStamp.ToString("HH:mm:ss.fff"), source, verb, threat, target, (Ability != null ? on : "")));
+							return (string.Format(format, TimeStamp.ToString("HH:mm:ss.fff"), source, verb, threat, target, (Ability != null ? on : "")));
 						}
 
 						// Activation failed
 						case CombatLogConstants.EffectNames.FailedEffect:
 						{
 							string source;
-							string direction;
+							string format;
 
 							if (isHtml)
 							{
 								source = (isSelfSource ? "<span class=\"YouParty\">You</span>" : "<span class=\"OtherParty\">" + StringHelper.Escape(Source.DisplayNameWithOwner, isHtml) + "</span>");
-								direction = "<span class=\"TimeStamp\">{0}</span> {1} {2} failed.";
+								format = "<span class=\"TimeStamp\">{0}</span> {1} {2} failed.";
 							}
 							else
 							{
 								source = (isSelfSource ? "You" : StringHelper.Escape(Source.DisplayNameWithOwner, isHtml));
-								direction = "{0} {1} {2} failed.";
+								format = "{0} {1} {2} failed.";
 							}
 
 							string ability = StringHelper.Escape((this.Ability ?? unknown).DisplayName, isHtml).Replace("Unknown", "Unknown Ability");
 
-							return (string.Format(direction, TimeStamp.ToString("HH:mm:ss.fff"), source, ability));
+							return (string.Format(format, TimeStamp.ToString("HH:mm:ss.fff"), source, ability));
 						}
 
 						// Falling damage
@@ -420,25 +419,25 @@ namespace ParsecParser
 						{
 							string source;
 							string action;
-							string direction;
+							string format;
 							string value;
 
 							if (isHtml)
 							{
 								source = isSelfSource ? "<span class=\"YouParty\">You</span>" : "<span class=\"OtherParty\">" + StringHelper.Escape(Source.DisplayNameWithOwner, isHtml) + "</span>";
-								direction = "<span class=\"TimeStamp\">{0}</span> {1} {2} {3}.";
+								format = "<span class=\"TimeStamp\">{0}</span> {1} {2} {3}.";
 							}
 							else
 							{
 								source = isSelfSource ? "You" : StringHelper.Escape(Source.DisplayNameWithOwner, isHtml);
-								direction = "{0} {1} {2} {3}.";
+								format = "{0} {1} {2} {3}.";
 							}
 
 							// The amount is printed bare, with no unit or damage type.
 							action = (isSelfSource ? "take falling damage" : "takes falling damage");
 							value = this.Value.ToString();
 
-							return (string.Format(direction, TimeStamp.ToString("HH:mm:ss.fff"), source, action, value));
+							return (string.Format(format, TimeStamp.ToString("HH:mm:ss.fff"), source, action, value));
 						}
 
 						// Taunt, kill
@@ -448,19 +447,19 @@ namespace ParsecParser
 							string source;
 							string target;
 							string action;
-							string direction;
+							string format;
 
 							if (isHtml)
 							{
 								source = (isSelfSource ? "<span class=\"YouParty\">You</span>" : "<span class=\"OtherParty\">" + StringHelper.Escape(Source.DisplayNameWithOwner, isHtml) + "</span>");
 								target = (isSelfTarget ? "<span class=\"YouParty\">you</span>" : "<span class=\"OtherParty\">" + StringHelper.Escape(Target.DisplayNameWithOwner, isHtml) + "</span>");
-								direction = "<span class=\"TimeStamp\">{0}</span> {1} {2} <span class=\"AbilityName\">{3}</span>.";
+								format = "<span class=\"TimeStamp\">{0}</span> {1} {2} <span class=\"AbilityName\">{3}</span>.";
 							}
 							else
 							{
 								source = (isSelfSource ? "You" : StringHelper.Escape(Source.DisplayNameWithOwner, isHtml));
 								target = (isSelfTarget ? "you" : StringHelper.Escape(Target.DisplayNameWithOwner, isHtml));
-								direction = "{0} {1} {2} {3}.";
+								format = "{0} {1} {2} {3}.";
 							}
 
 							// Reads EffectName without the null fallback; this is reached only
@@ -476,7 +475,7 @@ namespace ParsecParser
 
 							// Format has no slot for an ability, so taunt and kill print the
 							// target name inside the AbilityName span.
-							return (string.Format(direction, TimeStamp.ToString("HH:mm:ss.fff"), source, action, target));
+							return (string.Format(format, TimeStamp.ToString("HH:mm:ss.fff"), source, action, target));
 						}
 
 						// Any other event
@@ -486,7 +485,7 @@ namespace ParsecParser
 							string target;
 							string ability;
 							string value;
-							string direction;
+							string format;
 
 							if (isHtml)
 							{
@@ -495,7 +494,7 @@ namespace ParsecParser
 								ability = (this.Ability != null ? " with <span class=\"AbilityName\">" + StringHelper.Escape(this.Ability.DisplayName, isHtml).Replace("Unknown", "Unknown Ability") + "</span>" : "");
 								// Zero or negative values are left out of the sentence.
 								value = (Value > 0 ? " with value <span class=\"AbilityValue\">" + Value + "</span>" : "");
-								direction = "<span class=\"TimeStamp\">{0}</span> {1} {2} <span class=\"EventName\">{3}</span> on {4}{5}{6}.";
+								format = "<span class=\"TimeStamp\">{0}</span> {1} {2} <span class=\"EventName\">{3}</span> on {4}{5}{6}.";
 							}
 							else
 							{
@@ -503,13 +502,13 @@ namespace ParsecParser
 								target = (isSelfTarget ? "you" : StringHelper.Escape(Target.DisplayNameWithOwner, isHtml));
 								ability = (this.Ability != null ? " with " + StringHelper.Escape(this.Ability.DisplayName, isHtml).Replace("Unknown", "Unknown Ability") : "");
 								value = (Value > 0 ? " with value " + Value : "");
-								direction = "{0} {1} {2} {3} on {4}{5}{6}.";
+								format = "{0} {1} {2} {3} on {4}{5}{6}.";
 							}
 
 							string verb = (isSelfSource ? "cause event" : "causes event");
 							string effect = StringHelper.Escape((this.EffectName ?? unknown).DisplayName, isHtml).Replace("Unknown", "Unknown Effect");
 
-							return (string.Format(direction, TimeStamp.ToString("HH:mm:ss.fff"), source, verb, effect, target, ability, value));
+							return (string.Format(format, TimeStamp.ToString("HH:mm:ss.fff"), source, verb, effect, target, ability, value));
 						}
 					}
 				}
@@ -519,19 +518,19 @@ namespace ParsecParser
 				case CombatLogConstants.EffectTypes.Restore:
 				{
 					string source;
-					string direction;
+					string format;
 					string verb;
 					string resource;
 
 					if (isHtml)
 					{
 						source = (isSelfSource ? "<span class=\"YouParty\">You</span>" : "<span class=\"OtherParty\">" + StringHelper.Escape(Source.DisplayNameWithOwner, isHtml) + "</span>");
-						direction = "<span class=\"TimeStamp\">{0}</span> {1} {2} <span class=\"Resource\">{3} {4}</span>.";
+						format = "<span class=\"TimeStamp\">{0}</span> {1} {2} <span class=\"Resource\">{3} {4}</span>.";
 					}
 					else
 					{
 						source = (isSelfSource ? "You" : StringHelper.Escape(Source.DisplayNameWithOwner, isHtml));
-						direction = "{0} {1} {2} {3} {4}.";
+						format = "{0} {1} {2} {3} {4}.";
 					}
 
 					// Reads EffectType directly; it is non-null because it matched this case.
@@ -548,7 +547,7 @@ namespace ParsecParser
 					resource = StringHelper.Escape((this.EffectName ?? unknown).DisplayName, isHtml).Replace("Unknown", "Unknown Resource");
 
 					// Value prints as-is before the resource name, e.g. "You spend 3 Energy."
-					return (string.Format(direction, TimeStamp.ToString("HH:mm:ss.fff"), source, verb, Value.ToString(), resource));
+					return (string.Format(format, TimeStamp.ToString("HH:mm:ss.fff"), source, verb, Value.ToString(), resource));
 				}
 
 				// Fallback for any unrecognised effect type, including a null one, naming both the
@@ -558,33 +557,33 @@ namespace ParsecParser
 					string source;
 					string target;
 					string verb;
-					string effect1;
-					string effect2;
+					string effectType;
+					string effectName;
 					string ability;
-					string direction;
+					string format;
 
 					if (isHtml)
 					{
 						source = (isSelfSource ? "<span class=\"YouParty\">You</span>" : "<span class=\"OtherParty\">" + StringHelper.Escape(Source.DisplayNameWithOwner, isHtml) + "</span>");
 						target = (isSelfTarget ? "<span class=\"YouParty\">you</span>" : "<span class=\"OtherParty\">" + StringHelper.Escape(Target.DisplayNameWithOwner, isHtml) + "</span>");
 						ability = (Ability != null ? " with <span class=\"AbilityName\">" + StringHelper.Escape(this.Ability.DisplayName, isHtml).Replace("Unknown", "Unknown Ability") + "</span>" : "");
-						direction = "<span class=\"TimeStamp\">{0}</span> {1} {2} <span class=\"EffectName\">{3}</span> <span class=\"EffectName\">{4}</span> on {5}{6}.";
+						format = "<span class=\"TimeStamp\">{0}</span> {1} {2} <span class=\"EffectName\">{3}</span> <span class=\"EffectName\">{4}</span> on {5}{6}.";
 					}
 					else
 					{
 						source = (isSelfSource ? "You" : StringHelper.Escape(Source.DisplayNameWithOwner, isHtml));
 						target = (isSelfTarget ? "you" : StringHelper.Escape(Target.DisplayNameWithOwner, isHtml));
 						ability = (Ability != null ? " with " + StringHelper.Escape(this.Ability.DisplayName, isHtml).Replace("Unknown", "Unknown Ability") : "");
-						direction = "{0} {1} {2} {3} {4} on {5}{6}.";
+						format = "{0} {1} {2} {3} {4} on {5}{6}.";
 					}
 
 					// Trailing space in the verb gives a double space in plain text before the
 					// effect type.
 					verb = (isSelfSource ? "cause " : "causes ");
-					effect1 = StringHelper.Escape((this.EffectType ?? unknown).DisplayName, isHtml).Replace("Unknown", "Unknown Effect Type");
-					effect2 = StringHelper.Escape((this.EffectName ?? unknown).DisplayName, isHtml).Replace("Unknown", "Unknown Event");
+					effectType = StringHelper.Escape((this.EffectType ?? unknown).DisplayName, isHtml).Replace("Unknown", "Unknown Effect Type");
+					effectName = StringHelper.Escape((this.EffectName ?? unknown).DisplayName, isHtml).Replace("Unknown", "Unknown Event");
 
-					return (string.Format(direction, TimeStamp.ToString("HH:mm:ss.fff"), source, verb, effect1, effect2, target, ability));
+					return (string.Format(format, TimeStamp.ToString("HH:mm:ss.fff"), source, verb, effectType, effectName, target, ability));
 				}
 			}
 		}

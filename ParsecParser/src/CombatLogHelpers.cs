@@ -33,10 +33,8 @@ namespace ParsecParser
             {
                 // The pattern removes anything between angle brackets that contains no nested
                 // bracket. A lone '<' or '>' is kept, so it can still take part in the match.
-                var
-                    regex = new Regex(XmlRegexPattern);
-                var
-                    s = regex.Replace(s1, "");
+                var regex = new Regex(XmlRegexPattern);
+                var s = regex.Replace(s1, "");
 
                 // The search runs only against the stripped text, so text that appears only inside
                 // a tag does not match.

@@ -265,9 +265,9 @@ namespace ParsecParser
                 }
                 
             }
-            catch (Exception Ex)
+            catch (Exception ex)
             {
-                if (!OnError(new ErrorEventArgs(Ex)))
+                if (!OnError(new ErrorEventArgs(ex)))
                 {
                     throw;
                 }
@@ -344,11 +344,11 @@ namespace ParsecParser
         public static string GetNewestFile(string folderPath)
         {
             DirectoryInfo d = new DirectoryInfo(folderPath);
-            FileInfo filesInfo = d.GetFiles().OrderByDescending(x => x.LastWriteTime).FirstOrDefault();
+            FileInfo newestFile = d.GetFiles().OrderByDescending(x => x.LastWriteTime).FirstOrDefault();
 
-            if (filesInfo != null)
+            if (newestFile != null)
             {
-                return filesInfo.FullName;
+                return newestFile.FullName;
             }
 
             return null;
