@@ -59,11 +59,11 @@ namespace ParsecClient
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            // The version text is a fixed literal and is not read from the assembly.
-            txtAppVersion.Text = string.Format("Version: {0}", "1.0.0.20");
+            // The version text is the program's AppVersion and is not read from the assembly.
+            txtAppVersion.Text = string.Format("Version: {0}", MainWindow.AppVersion);
         }
 
-        private void btnOpen_Click(object sender, RoutedEventArgs e)
+        private void btnOpenProgramFolder_Click(object sender, RoutedEventArgs e)
         {
             try
             {
@@ -80,7 +80,7 @@ namespace ParsecClient
             }
         }
 
-        private void btnOpen2_Click(object sender, RoutedEventArgs e)
+        private void btnOpenDataFolder_Click(object sender, RoutedEventArgs e)
         {
             try
             {

@@ -1950,12 +1950,12 @@ namespace ParsecClient
                         x.Pct = sumTotal > 0 ? x.Total / sumTotal * 100 : 0;
                         // UseCount is at least 1 for every group, so these divisions are safe.
                         // Example: 4 crits in 10 uses is 40.
-                        x.CritPct = (double)x.CritCount / (double)x.UseCount * 100;
-                        x.Avg = (double)x.Total / (double)x.UseCount;
-                        x.CritAvg = x.CritCount > 0 ? (double)x.CritTotal / (double)x.CritCount : 0;
+                        x.CritPct = (double)x.CritCount / x.UseCount * 100;
+                        x.Avg = (double)x.Total / x.UseCount;
+                        x.CritAvg = x.CritCount > 0 ? (double)x.CritTotal / x.CritCount : 0;
                         // Average of the non-crit hits only: a total of 10,000 with 4,000 from 4
                         // crits over 10 uses gives 6,000 / 6 = 1,000.
-                        x.AvgNonCrit = (x.UseCount - x.CritCount) > 0 ? (double)(x.Total - x.CritTotal) / (double)(x.UseCount - x.CritCount) : 0;
+                        x.AvgNonCrit = (x.UseCount - x.CritCount) > 0 ? (double)(x.Total - x.CritTotal) / (x.UseCount - x.CritCount) : 0;
                         // One damage type gets its own color. Several types get a neutral color
                         // and a text breakdown. Zero types leave the defaults.
                         if (x.DamageTypes.Count == 1)
@@ -1998,10 +1998,10 @@ namespace ParsecClient
                     totalHealOut.ForEach(x =>
                     {
                         x.Pct = sumHealTotal > 0 ? (double)x.Total / sumHealTotal * 100 : 0;
-                        x.CritPct = (double)x.CritCount / (double)x.UseCount * 100;
-                        x.Avg = (double)x.Total / (double)x.UseCount;
-                        x.CritAvg = x.CritCount > 0 ? (double)x.CritTotal / (double)x.CritCount : 0;
-                        x.AvgNonCrit = (x.UseCount - x.CritCount) > 0 ? (double)(x.Total - x.CritTotal) / (double)(x.UseCount - x.CritCount) : 0;
+                        x.CritPct = (double)x.CritCount / x.UseCount * 100;
+                        x.Avg = (double)x.Total / x.UseCount;
+                        x.CritAvg = x.CritCount > 0 ? (double)x.CritTotal / x.CritCount : 0;
+                        x.AvgNonCrit = (x.UseCount - x.CritCount) > 0 ? (double)(x.Total - x.CritTotal) / (x.UseCount - x.CritCount) : 0;
                         // Effective share per ability: 800 effective out of 1,000 healed is 80.
                         x.EffectivePct = (x.Total > 0) ? (double)x.EffectiveTotal / x.Total * 100 : 0;
                     });
@@ -2019,7 +2019,7 @@ namespace ParsecClient
                     affectedCount += CombatEventFilters.ApplyFilter(currentFight.Events, new CombatLogFilterParameters()
                     {
                         ShowCharacterEffects = true
-                    }).Where(x => x.EffectType.EntityId == 836045448945477L && CombatLogHelpers.IsShieldEffect(x.EffectName)).Count();
+                    }).Where(x => x.EffectType.EntityId == CombatLogConstants.EffectTypes.ApplyEffect && CombatLogHelpers.IsShieldEffect(x.EffectName)).Count();
 
                     // The figure in brackets is casts per minute: 12 casts in a 4-minute fight
                     // shows 3. A zero-length fight shows 0.
@@ -2045,8 +2045,8 @@ namespace ParsecClient
                         {
                             Name = y.Key,
                             UseCount = y.Count(),
-                            ShieldCount = y.Count(z => z.Mitigation != null && z.Mitigation.EntityId == 836045448945509L),
-                            DefenseCount = y.Count(z => z.Mitigation != null && z.Mitigation.EntityId != 836045448945509L),
+                            ShieldCount = y.Count(z => z.Mitigation != null && z.Mitigation.EntityId == CombatLogConstants.Mitigation.Shield),
+                            DefenseCount = y.Count(z => z.Mitigation != null && z.Mitigation.EntityId != CombatLogConstants.Mitigation.Shield),
                             AbsorbedTotal = y.Sum(z => z.AbsorbedValue),
                             Total = y.Sum(z => z.Value),
                             DamageTypes = y.Where(z => z.DamageType != null && z.DamageType.EntityId != 0).GroupBy(z => z.DamageType.EntityId).Select(z => new DamageTypeDisplay()
@@ -2071,8 +2071,8 @@ namespace ParsecClient
                     damageIn.ForEach(x =>
                     {
                         x.Pct = sumInTotal > 0 ? x.Total / sumInTotal * 100 : 0;
-                        x.ShieldPct = (double)x.ShieldCount / (double)x.UseCount * 100;
-                        x.DefensePct = (double)x.DefenseCount / (double)x.UseCount * 100;
+                        x.ShieldPct = (double)x.ShieldCount / x.UseCount * 100;
+                        x.DefensePct = (double)x.DefenseCount / x.UseCount * 100;
 
                         //calc nested percentages
                         x.Abilities.ForEach(y =>
@@ -2080,9 +2080,9 @@ namespace ParsecClient
                             // Nested percent is the ability's share of its own source's total, not
                             // of the fight total.
                             y.Pct = x.Total > 0 ? y.Total / (double)x.Total * 100 : 0;
-                            y.ShieldPct = (double)y.ShieldCount / (double)y.UseCount * 100;
-                            y.DefensePct = (double)y.DefenseCount / (double)y.UseCount * 100;
-                            y.Avg = (double)y.Total / (double)y.UseCount;
+                            y.ShieldPct = (double)y.ShieldCount / y.UseCount * 100;
+                            y.DefensePct = (double)y.DefenseCount / y.UseCount * 100;
+                            y.Avg = (double)y.Total / y.UseCount;
 
                             if (y.DamageTypes.Count == 1)
                             {
@@ -2117,19 +2117,19 @@ namespace ParsecClient
                                 switch (dt.DamageType.EntityId)
                                 {
                                     //internal
-                                    case 836045448940876L:
+                                    case CombatLogConstants.DamageTypes.Internal:
                                         internalTotal += dt.DamageSum;
                                         break;
                                     //elemental
-                                    case 836045448940875L:
+                                    case CombatLogConstants.DamageTypes.Elemental:
                                         elementalTotal += dt.DamageSum;
                                         break;
                                     //kinetic
-                                    case 836045448940873L:
+                                    case CombatLogConstants.DamageTypes.Kinetic:
                                         kineticTotal += dt.DamageSum;
                                         break;
                                     //energy
-                                    case 836045448940874L:
+                                    case CombatLogConstants.DamageTypes.Energy:
                                         energyTotal += dt.DamageSum;
                                         break;
                                     default:
@@ -2195,7 +2195,7 @@ namespace ParsecClient
                         x.Abilities.ForEach(y =>
                         {
                             y.Pct = x.Total > 0 ? y.Total / (double)x.Total * 100 : 0;
-                            y.Avg = (double)y.Total / (double)y.UseCount;
+                            y.Avg = (double)y.Total / y.UseCount;
                         });
                     });
 
@@ -2232,7 +2232,7 @@ namespace ParsecClient
             }
 
             // The stat overlay follows whichever fight is bound here, not only the last one.
-            if ((bool)btnStats.IsChecked)
+            if (btnStats.IsChecked)
             {
                 StatPopOut.SetStats(currentFight);
             }
@@ -2246,7 +2246,7 @@ namespace ParsecClient
             icHealInDetails.ItemsSource = new List<NestedAbilityDisplayItem>();
             icThreatDetails.ItemsSource = new List<AbilityDisplayItem>();
 
-            if ((bool)btnStats.IsChecked)
+            if (btnStats.IsChecked)
             {
                 StatPopOut.SetStats(null);
             }
@@ -2368,7 +2368,7 @@ namespace ParsecClient
             {
                 //set drop down to last fight
                 ddlFights.SelectionChanged -= ddlFights_SelectionChanged;
-                ddlFights.SelectedValue = (int)fightIndex;
+                ddlFights.SelectedValue = fightIndex;
                 ddlFights.SelectionChanged += ddlFights_SelectionChanged;
 
                 //check if last fight is selected to auto refresh
@@ -2445,9 +2445,8 @@ namespace ParsecClient
                 // Empty ticks still raise the update event, which drives the fight timeout and the
                 // raid heartbeat.
                 LogReader.TickWhenLogIsNotUpdated = true;
-                // Same value as PollingRate. The service may change it later through the
-                // heartbeat.
-                LogReader.PollMilliseconds = 3000;
+                // The service may change it later through the heartbeat.
+                LogReader.PollMilliseconds = PollingRate;
             }
         }
 
@@ -2803,7 +2802,7 @@ namespace ParsecClient
 
                 //get the updated connected players
                 ConnectedRaiders = result.Users.Where(x => x.IsConnected)
-                    .Select(x => x.CharacterName).OrderBy(x => x).Select(x => x).ToList();
+                    .Select(x => x.CharacterName).OrderBy(x => x).ToList();
             }
             else
             {
@@ -2875,7 +2874,7 @@ namespace ParsecClient
                         HpsOut = x.CombatTimeSpan.TotalSeconds > 0 ? (double)x.HealOut / x.CombatTimeSpan.TotalSeconds : 0,
                         EhpsOut = x.CombatTimeSpan.TotalSeconds > 0 ? (double)x.EffectiveHealOut / x.CombatTimeSpan.TotalSeconds : 0,                        
                         Tps = x.CombatTimeSpan.TotalSeconds > 0 ? (double)x.Threat / x.CombatTimeSpan.TotalSeconds : 0,
-                        EffectivePct = x.HealOut > 0 ? (double)x.EffectiveHealOut / (double)x.HealOut * 100 : 0
+                        EffectivePct = x.HealOut > 0 ? (double)x.EffectiveHealOut / x.HealOut * 100 : 0
                     });
 
                 if (cbiDamageDone.IsSelected)

@@ -11,7 +11,7 @@ using ParsecParser;
 namespace ParsecClient
 {
     /// <summary>
-    /// Interaction logic for PVPStatsOverview.xaml
+    /// Interaction logic for PvpStatsOverview.xaml
     /// </summary>
     public partial class PvpStatsOverview : Window
     {
@@ -87,7 +87,7 @@ namespace ParsecClient
                             lblHealsOutValue2.Text = ((LocalLog.LogStatistics.HealOut / LocalLog.LogStatistics.CombatTimeSpan.TotalSeconds)).ToString("#,##0");
                             // The share of healing that was effective, 0 when there was no
                             // healing. Example: 30,000 effective of 40,000 healed shows 75.0%.
-                            lblHealsOutValue3.Text = (LocalLog.LogStatistics.HealOut > 0 ? ((double)LocalLog.LogStatistics.EffectiveHealOut / (double)LocalLog.LogStatistics.HealOut) : 0).ToString("##0.0%");
+                            lblHealsOutValue3.Text = (LocalLog.LogStatistics.HealOut > 0 ? ((double)LocalLog.LogStatistics.EffectiveHealOut / LocalLog.LogStatistics.HealOut) : 0).ToString("##0.0%");
                             // Effective HPS uses the same combat time. Example: 30,000 effective
                             // over 60 seconds gives 500.
                             lblHealsOutValue4.Text = ((LocalLog.LogStatistics.EffectiveHealOut / LocalLog.LogStatistics.CombatTimeSpan.TotalSeconds)).ToString("#,##0");
@@ -158,11 +158,11 @@ namespace ParsecClient
                 this.WindowState = System.Windows.WindowState.Normal;
                 this.DragMove();
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
                 this.MainUIWindow.HandleError("Error",
                     String.Format("Error on {0} Pop Out DragWindow", this.Title),
-                    ex1,
+                    ex,
                     true);
             }
         }
@@ -181,11 +181,11 @@ namespace ParsecClient
                     }
                 }
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
                 this.MainUIWindow.HandleError("Error",
                     String.Format("Error on {0} Pop Out btnIncreaseOpacity_Click", this.Title),
-                    ex1,
+                    ex,
                     true);
             }
         }
@@ -204,11 +204,11 @@ namespace ParsecClient
                     }
                 }
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
                 this.MainUIWindow.HandleError("Error",
                     String.Format("Error on {0} Pop Out btnDecreaseOpacity_Click", this.Title),
-                    ex1,
+                    ex,
                     true);
             }
         }
@@ -226,11 +226,11 @@ namespace ParsecClient
                     }
                 }
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
                 this.MainUIWindow.HandleError("Error",
                     String.Format("Error on {0} Pop Out btnIncreaseSize_Click", this.Title),
-                    ex1,
+                    ex,
                     true);
             }
         }
@@ -248,11 +248,11 @@ namespace ParsecClient
                     }
                 }
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
                 this.MainUIWindow.HandleError("Error",
                     String.Format("Error on {0} Pop Out btnDecreaseSize_Click", this.Title),
-                    ex1,
+                    ex,
                     true);
             }
         }
@@ -268,11 +268,11 @@ namespace ParsecClient
                 }
                 this.Hide();
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
                 this.MainUIWindow.HandleError("Error",
                     String.Format("Error on {0} Pop Out btnClose_Click", this.Title),
-                    ex1,
+                    ex,
                     true);
             }
         }
@@ -315,11 +315,11 @@ namespace ParsecClient
                     }
                 }
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
                 this.MainUIWindow.HandleError("Error",
                     String.Format("Error on {0} Pop Out btnToggle_Click", this.Title),
-                    ex1,
+                    ex,
                     true);
             }
         }

@@ -70,11 +70,11 @@ namespace ParsecClient
                 this.WindowState = System.Windows.WindowState.Normal;
                 this.DragMove();
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
                 this.MainUIWindow.HandleError("Error",
                     String.Format("Error on {0} Pop Out DragWindow", this.Title),
-                    ex1,
+                    ex,
                     true);
             }
         }
@@ -98,11 +98,11 @@ namespace ParsecClient
                     }
                 }
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
                 this.MainUIWindow.HandleError("Error",
                     String.Format("Error on {0} Pop Out btnIncreaseOpacity_Click", this.Title),
-                    ex1,
+                    ex,
                     true);
             }
         }
@@ -123,11 +123,11 @@ namespace ParsecClient
                     }
                 }
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
                 this.MainUIWindow.HandleError("Error",
                     String.Format("Error on {0} Pop Out btnDecreaseOpacity_Click", this.Title),
-                    ex1,
+                    ex,
                     true);
             }
         }
@@ -148,11 +148,11 @@ namespace ParsecClient
                     }
                 }
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
                 this.MainUIWindow.HandleError("Error",
                     String.Format("Error on {0} Pop Out btnIncreaseSize_Click", this.Title),
-                    ex1,
+                    ex,
                     true);
             }
         }
@@ -173,11 +173,11 @@ namespace ParsecClient
                     }
                 }
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
                 this.MainUIWindow.HandleError("Error",
                     String.Format("Error on {0} Pop Out btnDecreaseSize_Click", this.Title),
-                    ex1,
+                    ex,
                     true);
             }
         }
@@ -196,11 +196,11 @@ namespace ParsecClient
                 }
                 this.Hide(); 
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
                 this.MainUIWindow.HandleError("Error",
                     String.Format("Error on {0} Pop Out btnClose_Click", this.Title),
-                    ex1,
+                    ex,
                     true);
             }
         }
